@@ -186,7 +186,10 @@ namespace FenmeTia
     public class CSdtStandardJudge
     {
         public float StandradR { get; set; }
-        public float HoleR { get; set; }
+        /// <summary>
+        /// 孔壁理论值，即StandradR
+        /// </summary>
+        public float HoleR => StandradR;
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ namespace FenmeTia.Tests
         {
             var path = SdtFiles.Write(".SDT");
             var ctrl = new CSDTController(path);
-            ctrl.SetFirstTime(2, 4, 11f + 33 * SdtFiles.Interval);
+            ctrl.SetFirstTime(2, 4, 501f + 33 * SdtFiles.Interval);
 
             Assert.True(ctrl.SaveFile(""));
             var sds = Path.Combine(Path.GetDirectoryName(path), "ZK-1.SDS");
@@ -135,8 +135,8 @@ namespace FenmeTia.Tests
         [Fact]
         public void DelayKeepsTwoDecimalsInSdsAndNoneInSdt()
         {
-            Assert.Equal(10.6f, new CSDTController(SdtFiles.Write(".SDS")).ListSectData[0].Points[0].Delay, 3);
-            Assert.Equal(11f, new CSDTController(SdtFiles.Write(".SDT")).ListSectData[0].Points[0].Delay);
+            Assert.Equal(500.6f, new CSDTController(SdtFiles.Write(".SDS")).ListSectData[0].Points[0].Delay, 3);
+            Assert.Equal(501f, new CSDTController(SdtFiles.Write(".SDT")).ListSectData[0].Points[0].Delay);
         }
 
         [Fact]

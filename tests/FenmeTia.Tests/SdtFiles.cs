@@ -26,7 +26,7 @@ namespace FenmeTia.Tests
 
         public static int OnsetOf(int sect) => Onset + 10 * sect;
 
-        public static CSdtFileData Build(float delay = 10.6f, int sects = 4)
+        public static CSdtFileData Build(float delay = 500.6f, int sects = 4)
         {
             var data = new CSdtFileData();
             var cfg = data.SdtCfg;
@@ -80,7 +80,7 @@ namespace FenmeTia.Tests
         }
 
         /// <summary>Writes a file of the given extension (.SDT or .SDS) into a new folder.</summary>
-        public static string Write(string ext, float delay = 10.6f)
+        public static string Write(string ext, float delay = 500.6f)
         {
             var path = Path.Combine(NewDir(), "ZK-1" + ext);
             Build(delay).SaveFile(path);

@@ -115,7 +115,7 @@ namespace FenmeTia.sdtWave
             // testMode 0 picks ASoundVelocity, any other value WSoundVelocity.
             _curVSound = point0.testMode == 0 ? Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.ASoundVelocity :
                                                 Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.WSoundVelocity;
-            _delayDis = Ctrller.SampleInterval * _curVSound * point0.Delay / 2.5f +
+            _delayDis = _curVSound * point0.Delay * 0.5f +
                 Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.ProbeInfo.ProbeDiameter * 0.5f * 1000;
             _mouseX = 0; _mouseY = 0;
             // CalTestDepth is treated as millimetres throughout this control, while TestDepth is
@@ -280,7 +280,7 @@ namespace FenmeTia.sdtWave
                                     // The label is _delayDis plus half of velocity times elapsed
                                     // time at this step, divided by 10000 and truncated to an
                                     // integer.
-                                    int vLen = (int)((_delayDis + step * 0.5 * _curVSound * interval) / 10000d);
+                                    int vLen = (int)((_delayDis + step * 0.5 * _curVSound) / 10000d);
                                     grap.DrawString(string.Format("{0}", vLen), font, brush, txtBound1, formate);
                                     prevTxtBound = txtBound1;
                                 }
@@ -301,7 +301,7 @@ namespace FenmeTia.sdtWave
                                     txtBound1.Width = 30;
                                     txtBound1.Height = txtBound.Height;
 
-                                    int vLen = (int)((_delayDis + step * 0.5 * _curVSound * interval) / 10000d);
+                                    int vLen = (int)((_delayDis + step * 0.5 * _curVSound) / 10000d);
                                     grap.DrawString(string.Format("{0}", vLen), font, brush, txtBound1, formate);
                                     prevTxtBound = txtBound1;
                                 }
@@ -409,7 +409,7 @@ namespace FenmeTia.sdtWave
             float drawSecond = scrollDepth * 0.001f + initStart * 0.001f;
             // Inverse of the row placement in DrawWave, so the wave spacing factor must be applied
             // here too or clicks land on the wrong depth.
-            float curDepth = e.Y / factor + drawSecond;
+            float curDepth = scrollDepth * 0.001f + e.Y / factor;
             curDepth = Ctrller.FormatDepth(CurSectNo, curDepth);
             Ctrller.SelectDepths.Clear();       //解除以前所有距离选择
             Ctrller.SelectDepths.Add(curDepth);  //重新选择
@@ -610,11 +610,11 @@ namespace FenmeTia.sdtWave
             int scrollDepth = Convert.ToInt32(1000f * (totalDepth > MeterCtrlH ? Math.Abs(totalDepth * ScrollPos / 256f) : 0));
 
             float step = gap * unitDepthLen;
-            // A row's baseline is top + step, so the first baseline lands at unitDepthLen * (100 -
-            // scrollDepth % 100) pixels. For example, scrollDepth 1234 puts it 66 mm down.
-            float top = unitDepthLen * (100 - scrollDepth % 100) - step;
-
             float initStart = gap - scrollDepth % gap;
+            // A row's baseline is top + step, so the first baseline lands at unitDepthLen *
+            // initStart pixels, the first multiple of gap below the view top. For example, gap 100
+            // with scrollDepth 1234 puts it 66 mm down.
+            float top = unitDepthLen * initStart - step;
             // Time per pixel. interval / decodeFactor below is then width / sampleLength pixels
             // per sample, e.g. 600 px over 1024 samples is about 0.59 px.
             float decodeFactor = (sampleLength * interval) / width;

@@ -109,9 +109,9 @@ namespace FenmeTia.sdtWave
                 return;
             }
             int curk = Ctrller.GetDepthIdx(this.CurSectNo, this.getCurSectSelectDepths(Ctrller.UIParam.ViewType));
-            // Only a positive index refreshes the values; otherwise the readouts keep their
-            // previous values and only a repaint happens.
-            if (curk > 0)
+            // Only a found index refreshes the values; otherwise the readouts keep their previous
+            // values and only a repaint happens.
+            if (curk >= 0)
             {
                 CSdtPointData psData = Ctrller.ListSectData[this.CurSectNo].Points[curk];
                 float v = psData.testMode == 0 ? Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.ASoundVelocity : Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.WSoundVelocity;
@@ -134,7 +134,7 @@ namespace FenmeTia.sdtWave
             _eAnaInfo.MosX = _mouseX;
             _eAnaInfo.MosY = _mouseY;
             int curSectNo = this.CurSectNo;
-            CSdtPointData psData = Ctrller.ListSectData[curSectNo].Points[0];
+            CSdtPointData psData = Ctrller.ListSectData[curSectNo].Points[Math.Max(0, Ctrller.GetDepthIdx(curSectNo, getCurSectSelectDepths(Ctrller.UIParam.ViewType)))];
             float v = psData.testMode == 0 ? Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.ASoundVelocity : Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.WSoundVelocity;
             _eAnaInfo.VSound = v;
             _eAnaInfo.Time = psData.FirstTime;
