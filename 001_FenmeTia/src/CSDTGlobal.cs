@@ -28,6 +28,11 @@ namespace FenmeTia
         {
             return a - b >= Epsilon;
         }
+
+        /// <summary>
+        /// 用系统默认程序打开文件或文件夹的程序：Windows下为资源管理器，其它系统为xdg-open
+        /// </summary>
+        public static string FileManager => Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "Explorer.exe";
     }
 
     /// <summary>

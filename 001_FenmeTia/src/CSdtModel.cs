@@ -97,6 +97,25 @@ namespace FenmeTia
         /// 规范，StandardNameList中的编号
         /// </summary>
         public int Standard { get; set; }
+
+        /// <summary>
+        /// 用src的工程公共信息(工程、单位、人员、规范等，不含孔号、深度等单孔信息)替换本文件的
+        /// </summary>
+        public void ReplacePublicParams(CSdtJobInfo src)
+        {
+            PrjName = src.PrjName;
+            PrjAddress = src.PrjAddress;
+            Company = src.Company;
+            Person = src.Person;
+            Projector = src.Projector;
+            Construction = src.Construction;
+            Builder = src.Builder;
+            Attorney = src.Attorney;
+            Supervisor = src.Supervisor;
+            Certificate = src.Certificate;
+            Contract = src.Contract;
+            Standard = src.Standard;
+        }
     }
 
     /// <summary>

@@ -1067,7 +1067,7 @@ namespace FenmeTia.sdtForm
             SaveFileDialog open = new SaveFileDialog();
             open.InitialDirectory = Path.GetDirectoryName(Ctrller.CurFileName);
 
-            string[] paths = this.Ctrller.CurFileName.Split('\\');
+            string[] paths = this.Ctrller.CurFileName.Split(Path.DirectorySeparatorChar);
             string filename = paths[paths.Length - 1];//获取文件名
             // The default name is the data file name without its extension. CurFileName must
             // contain a dot, or Substring gets a negative length and throws.
@@ -1136,7 +1136,7 @@ namespace FenmeTia.sdtForm
             SaveFileDialog open = new SaveFileDialog();
             open.InitialDirectory = Path.GetDirectoryName(Ctrller.CurFileName);
 
-            string[] paths = this.Ctrller.CurFileName.Split('\\');
+            string[] paths = this.Ctrller.CurFileName.Split(Path.DirectorySeparatorChar);
             string filename = paths[paths.Length - 1];//获取文件名
             // The file name needs an extension here too, or Remove gets -1 and throws.
             open.FileName = filename.Remove(filename.LastIndexOf(".", StringComparison.Ordinal));//默认打开文件名
@@ -1214,7 +1214,7 @@ namespace FenmeTia.sdtForm
            
             if (isExport)
             {
-                ProcessStartInfo pi = new ProcessStartInfo("Explorer.exe");
+                ProcessStartInfo pi = new ProcessStartInfo(CSDTGlobal.FileManager);
                 // Quoted so a folder path with spaces reaches Explorer as one argument.
                 pi.Arguments = "\"" + Path.GetDirectoryName(fileName) + "\"";
                 Process.Start(pi);

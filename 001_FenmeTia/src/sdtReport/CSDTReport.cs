@@ -192,6 +192,7 @@ namespace FenmeTia.sdtReport
 
                         RectangleF rec = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname, graph.GetHdc(), rec, MetafileFrameUnit.Pixel);
+                        graph.ReleaseHdc();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -208,6 +209,7 @@ namespace FenmeTia.sdtReport
 
                         RectangleF rec2 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname2, graph.GetHdc(), rec2, MetafileFrameUnit.Pixel);
+                        graph.ReleaseHdc();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -225,6 +227,7 @@ namespace FenmeTia.sdtReport
 
                         RectangleF rec3 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname3, graph.GetHdc(), rec3, MetafileFrameUnit.Pixel);
+                        graph.ReleaseHdc();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -241,6 +244,7 @@ namespace FenmeTia.sdtReport
 
                         RectangleF rec4 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname4, graph.GetHdc(), rec4, MetafileFrameUnit.Pixel);
+                        graph.ReleaseHdc();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -259,6 +263,7 @@ namespace FenmeTia.sdtReport
 
                         RectangleF rec5 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname5, graph.GetHdc(), rec5, MetafileFrameUnit.Pixel);
+                        graph.ReleaseHdc();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -382,7 +387,7 @@ namespace FenmeTia.sdtReport
 
             if (res && File.Exists(fileName))
             {
-                System.Diagnostics.Process.Start(fileName);
+                System.Diagnostics.Process.Start(CSDTGlobal.FileManager, "\"" + fileName + "\"");
             }
 
             return res;
@@ -415,6 +420,7 @@ namespace FenmeTia.sdtReport
             // it is based on.
             RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
             Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
+            imgGraph.ReleaseHdc();
             Graphics emfGraph = Graphics.FromImage((Image)metafile);
             emfGraph.Clear(Color.White);
 
@@ -469,6 +475,7 @@ namespace FenmeTia.sdtReport
 
                 RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
                 Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
+                imgGraph.ReleaseHdc();
                 Graphics emfGraph = Graphics.FromImage((Image)metafile);
                 emfGraph.Clear(Color.White);
 
@@ -525,6 +532,7 @@ namespace FenmeTia.sdtReport
             // One pixel is trimmed from the frame on each axis, as the source for a data table.
             RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX - 1, _drawRect.Height / PrimaryScreen.ScaleY - 1);
             Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
+            imgGraph.ReleaseHdc();
             Graphics emfGraph = Graphics.FromImage((Image)metafile);
             emfGraph.Clear(Color.White);
 
@@ -821,7 +829,6 @@ namespace FenmeTia.sdtReport
 
             GC.Collect();                               //垃圾回收，释放没用的图片占用的内存资源
             GC.GetTotalMemory(true);
-            GC.WaitForFullGCComplete();
 
             // The picture is sized to the full text width and to the picture row height in points.
             // Its own pixel size is not used.
@@ -835,7 +842,6 @@ namespace FenmeTia.sdtReport
 
             GC.Collect();                               //垃圾回收，释放没用的图片占用的内存资源
             GC.GetTotalMemory(true);
-            GC.WaitForFullGCComplete();
         }
 
         private void wordMode1EditTableHeadEx(DocX document, string emfFileName, int datatype)
@@ -1414,6 +1420,7 @@ namespace FenmeTia.sdtReport
 
                 RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
                 Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
+                imgGraph.ReleaseHdc();
                 Graphics emfGraph = Graphics.FromImage((Image)metafile);
                 emfGraph.Clear(Color.White);
 
@@ -1490,6 +1497,7 @@ namespace FenmeTia.sdtReport
 
                 RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
                 Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
+                imgGraph.ReleaseHdc();
                 Graphics emfGraph = Graphics.FromImage((Image)metafile);
                 emfGraph.Clear(Color.White);
 
@@ -3411,13 +3419,13 @@ namespace FenmeTia.sdtReport
         private string createEmfPath(string format = "emf")
         {
             //获取系统缓存目录
-            string resultDir = System.Environment.GetEnvironmentVariable("TEMP");
+            string resultDir = Path.GetTempPath();
             DirectoryInfo resultDirInfo = new DirectoryInfo(resultDir);
             string resultDirPath = resultDirInfo.FullName;
 
             // A GUID name in TEMP keeps files from colliding across pages and runs. The files are
             // not deleted here.
-            return string.Format("{0}\\{1}.{2}", resultDirPath, Guid.NewGuid().ToString(), format);
+            return Path.Combine(resultDirPath, Guid.NewGuid().ToString() + "." + format);
 
         }
     }
