@@ -37,9 +37,8 @@ namespace FenmeTia.Tests
                     Messages.Add((string)type.GetField("msgbox_text", Hidden).GetValue(form));
                     ((Button[])type.GetField("buttons", Hidden).GetValue(form))[0].PerformClick();
                 }
-                else if (type.Name == "DialogForm")
+                else if (type.Name == "DialogForm" && type.GetField("owner", Hidden).GetValue(form) is FileDialog dialog)
                 {
-                    var dialog = (FileDialog)type.GetField("owner", Hidden).GetValue(form);
                     if (Files.Count == 0)
                         form.Close();
                     else

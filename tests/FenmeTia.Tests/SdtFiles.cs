@@ -7,7 +7,7 @@ namespace FenmeTia.Tests
 {
     /// <summary>
     /// Builds test files through the program's own save code (CSdtFileData.SaveFile).
-    /// Each section holds Points waves 100 mm apart; a wave is silent up to its onset sample
+    /// Each section holds Points (or the given number of) waves 100 mm apart; a wave is silent up to its onset sample
     /// (Onset + 10 * section) and then rings with integer samples of up to ±100.
     /// </summary>
     public static class SdtFiles
@@ -26,7 +26,7 @@ namespace FenmeTia.Tests
 
         public static int OnsetOf(int sect) => Onset + 10 * sect;
 
-        public static CSdtFileData Build(float delay = 500.6f, int sects = 4)
+        public static CSdtFileData Build(float delay = 500.6f, int sects = 4, int points = Points)
         {
             var data = new CSdtFileData();
             var cfg = data.SdtCfg;
@@ -54,7 +54,7 @@ namespace FenmeTia.Tests
                 sect.SectInfo.SectName = names[s];
                 sect.SectInfo.Delay = delay;
                 sect.SectInfo.SampleLength = Length;
-                for (var p = 0; p < Points; p++)
+                for (var p = 0; p < points; p++)
                 {
                     var pt = new CSdtPointData
                     {
@@ -80,10 +80,10 @@ namespace FenmeTia.Tests
         }
 
         /// <summary>Writes a file of the given extension (.SDT or .SDS) into a new folder.</summary>
-        public static string Write(string ext, float delay = 500.6f)
+        public static string Write(string ext, float delay = 500.6f, int points = Points)
         {
             var path = Path.Combine(NewDir(), "ZK-1" + ext);
-            Build(delay).SaveFile(path);
+            Build(delay, 4, points).SaveFile(path);
             return path;
         }
     }

@@ -149,7 +149,7 @@ namespace FenmeTia.sdtReport
                 printReportFooter(ref graph, zoom);
                 printReportPage(ref graph, i + 1, zoom);
 
-                pic.Save(fileName + _headerTextSuffix + " - " + (i + 1) + ".bmp", ImageFormat.Jpeg);
+                pic.Save(fileName + _headerTextSuffix + " - " + (i + 1) + ".bmp", ImageFormat.Bmp);
 
                 graph.Dispose();
                 pic.Dispose();
