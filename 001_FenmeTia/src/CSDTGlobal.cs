@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Configuration;
 using System.IO;
 
 namespace FenmeTia
@@ -27,6 +28,15 @@ namespace FenmeTia
         public static bool GreaterSingle(float a, float b)
         {
             return a - b >= Epsilon;
+        }
+
+        /// <summary>
+        /// 程序配置文件(FenmeTia.exe.config)的appSettings中key的值，没有时为def。每次都从文件读取
+        /// </summary>
+        public static string Setting(string key, string def)
+        {
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings[key]?.Value ?? def;
         }
 
         /// <summary>

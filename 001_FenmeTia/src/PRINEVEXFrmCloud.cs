@@ -20,7 +20,7 @@ namespace FenmeTia
     {
         CSDTController _controller;
         
-        const string c_server_url = @"http://cloud.example:9526/file/";
+        static readonly string c_server_url = CSDTGlobal.Setting("CloudServerUrl", @"http://cloud.example:9526/file/");
         const string c_server_prj = "projectList";
         const string c_server_file = "fileList";
         const string c_check_id = "checkMacId";
@@ -705,7 +705,7 @@ namespace FenmeTia
                 string proj = cbxProject.SelectedItem.ToString();
                 string baseDir = defaultDir;
                 //文件保存路径
-                defaultDir = defaultDir + @"\" + proj + @"\";
+                defaultDir = Path.Combine(defaultDir, proj) + Path.DirectorySeparatorChar;
 
                 // The project name comes from the server. A name with ".." or a rooted path would
                 // resolve outside the chosen folder, so the download is refused.
@@ -752,7 +752,7 @@ namespace FenmeTia
                     }
                 }
                 //文件夹选中
-                System.Diagnostics.Process.Start("Explorer", "/select," + defaultDir);
+                System.Diagnostics.Process.Start(CSDTGlobal.FileManager, (Environment.OSVersion.Platform == PlatformID.Unix ? "" : "/select,") + defaultDir);
             }
         }     
 

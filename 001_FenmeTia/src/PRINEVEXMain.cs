@@ -1276,7 +1276,7 @@ namespace FenmeTia
                 string sPath = Application.StartupPath;
                 string sSurverVerListFile = sPath + "\\" + "ver_analyse.json";
 
-                ServiceAPI.DownloadFile(@"http://tms.vendor.example/tms_jc/public/sdt/analysis/ver_analyse.json", sSurverVerListFile, (ProgressBar)null, (Label)null);//获得服务器上的版本号文件。
+                ServiceAPI.DownloadFile(CSDTGlobal.Setting("VersionFileUrl", @"http://tms.vendor.example/tms_jc/public/sdt/analysis/ver_analyse.json"), sSurverVerListFile, (ProgressBar)null, (Label)null);//获得服务器上的版本号文件。
                 if (!File.Exists(sSurverVerListFile))
                 {
                     MessageBox.Show("检查更新失败, 请确认网络是否正常!");//检查更新失败!

@@ -7,7 +7,7 @@ namespace FenmeTia.Tests
 {
     /// <summary>
     /// Answers the modal windows a test's call opens: message boxes are recorded and confirmed
-    /// with their first button, file dialogs get the next queued path (or are cancelled), and any
+    /// with their first button, file and folder dialogs get the next queued path (or are cancelled), and any
     /// other modal form is handed to the next queued action.
     /// </summary>
     public sealed class ModalAnswers : IDisposable
@@ -36,6 +36,16 @@ namespace FenmeTia.Tests
                 {
                     Messages.Add((string)type.GetField("msgbox_text", Hidden).GetValue(form));
                     ((Button[])type.GetField("buttons", Hidden).GetValue(form))[0].PerformClick();
+                }
+                else if (type.Name == "DialogForm" && type.GetField("owner", Hidden).GetValue(form) is FolderBrowserDialog folder)
+                {
+                    if (Files.Count == 0)
+                        form.Close();
+                    else
+                    {
+                        folder.SelectedPath = Files.Dequeue();
+                        ((Button)typeof(FolderBrowserDialog).GetField("okButton", Hidden).GetValue(folder)).PerformClick();
+                    }
                 }
                 else if (type.Name == "DialogForm" && type.GetField("owner", Hidden).GetValue(form) is FileDialog dialog)
                 {
