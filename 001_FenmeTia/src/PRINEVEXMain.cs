@@ -207,7 +207,7 @@ namespace FenmeTia
             LoadRecentFileList();
 
             //主标题更新
-            string[] splitted = Ctrller?.CurFileName.Split('\\');
+            string[] splitted = Ctrller?.CurFileName.Split(Path.DirectorySeparatorChar);
             this.Text = "PRINEVEX 成孔测试仪数据分析软件 - " + splitted[splitted.Length - 1];
 
             //管理波形位置更新
@@ -554,7 +554,7 @@ namespace FenmeTia
             {
                 lvPileList.Items[i].BackColor = Color.FromName("White");
                 string name = lvPileList.Items[i].Tag as string;
-                if (File.Exists(Path.GetDirectoryName(name) + "\\" + Path.GetFileNameWithoutExtension(name) + ".sds"))
+                if (File.Exists(Path.GetDirectoryName(name) + "\\" + Path.GetFileNameWithoutExtension(name) + ".SDS"))
                 {
                     if (name == filename)
                     {
@@ -701,7 +701,7 @@ namespace FenmeTia
             string strPath = "";
             for (int i = 0; i < _openProjectList.Count; i++)
             {
-                int first = _openProjectList[i].LastIndexOf('\\') + 1;
+                int first = _openProjectList[i].LastIndexOf(Path.DirectorySeparatorChar) + 1;
                 int len = _openProjectList[i].Length;
                 string strtmp = _openProjectList[i].Substring(first, len - first);
                 if (strtmp == cmbPrjList.Items[cmbSelIndex].ToString())
@@ -748,7 +748,7 @@ namespace FenmeTia
                 if(isSds) { if (!cbxFileTypeSDS.Checked) { continue; } }
 
                 FileInfo FInfo = new FileInfo(file);
-                if (File.Exists(System.IO.Path.GetDirectoryName(FInfo.FullName) + "\\" + System.IO.Path.GetFileNameWithoutExtension(FInfo.FullName) + ".sds"))
+                if (File.Exists(System.IO.Path.GetDirectoryName(FInfo.FullName) + "\\" + System.IO.Path.GetFileNameWithoutExtension(FInfo.FullName) + ".SDS"))
                 {
                     img = 2; //有判读后文件  （已经被分析过的）
                     fileNum++;
@@ -850,10 +850,10 @@ namespace FenmeTia
         {
             string curPath = this.statusBarInfo.Text;
             int stIdx = curPath.IndexOf("：", StringComparison.Ordinal) + 1;
-            int len = curPath.LastIndexOf("\\", StringComparison.Ordinal) + 1;
+            int len = curPath.LastIndexOf(Path.DirectorySeparatorChar) + 1;
 
             string goalPath = curPath.Substring(stIdx, len - stIdx);
-            System.Diagnostics.Process.Start("Explorer.exe", goalPath);
+            System.Diagnostics.Process.Start(CSDTGlobal.FileManager, goalPath);
         }
 
         private void tsmSave_Click(object sender, EventArgs e)

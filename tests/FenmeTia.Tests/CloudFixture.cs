@@ -14,7 +14,7 @@ namespace FenmeTia.Tests
     public sealed class CloudFixture : IDisposable
     {
         public readonly string Root = SdtFiles.NewDir();
-        public readonly CloudServer.Server Server;
+        public CloudServer.Server Server;
 
         public CloudFixture()
         {
@@ -37,6 +37,21 @@ namespace FenmeTia.Tests
                 $"<add key=\"CloudServerUrl\" value=\"{Server.BaseUrl}file/\" />" +
                 $"<add key=\"VersionFileUrl\" value=\"{Server.BaseUrl}ver_analyse.json\" />" +
                 "</appSettings></configuration>");
+        }
+
+        /// <summary>Runs body with the server down, then starts it again on the same port.</summary>
+        public void Down(Action body)
+        {
+            var port = Server.Port;
+            Server.Dispose();
+            try
+            {
+                body();
+            }
+            finally
+            {
+                Server = new CloudServer.Server(Root, port);
+            }
         }
 
         public void Dispose()

@@ -136,14 +136,46 @@ namespace FenmeTia.Tests
         }
 
         [Fact]
-        public void SynchronousDownloadLeavesNoFileWhenTheServerCannotBeReached()
+        public void VersionCheckStartsTheUpdaterOrSaysItIsTheNewestOrThatTheCheckFailed()
         {
-            var target = Path.Combine(SdtFiles.NewDir(), "ver_analyse.json");
-            ServiceAPI.DownloadFile(_cloud.Server.BaseUrl + "ver_analyse.json", target, null, null);
-            Assert.Contains("2030-01-02", File.ReadAllText(target));
+            var dir = Application.StartupPath;
+            var updater = Path.Combine(dir, "FenmeTiaUpdate.exe");
+            var ran = Path.Combine(SdtFiles.NewDir(), "ran");
+            var local = Path.Combine(dir, "ver_analyse_old.json");
+            var downloaded = Path.Combine(dir, "ver_analyse.json");
+            // Stands in for the updater, another program: it only records that it was started.
+            File.WriteAllText(updater, "#!/bin/sh\ntouch " + ran + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + updater + "\"").WaitForExit();
+            try
+            {
+                using (var answers = new ModalAnswers())
+                {
+                    var main = new PRINEVEXMain("");
+                    main.Show();
+                    var check = Views.Get<ToolStripMenuItem>(main, "tsmVersionUpdate");
 
-            ServiceAPI.DownloadFile("http://127.0.0.1:1/ver_analyse.json", target, null, null);
-            Assert.False(File.Exists(target));
+                    File.WriteAllText(local, "{\"UpdateTime\":\"2020-01-01 00:00:00\"}");
+                    check.PerformClick();
+                    for (var i = 0; i < 40 && !File.Exists(ran); i++)
+                        Thread.Sleep(100);
+                    Assert.True(File.Exists(ran));
+                    Assert.Empty(answers.Messages);
+
+                    File.WriteAllText(local, "{\"UpdateTime\":\"2030-01-02 03:04:05\"}");
+                    check.PerformClick();
+                    Assert.Equal(new[] { "当前为最新版本！" }, answers.Messages);
+                    Assert.False(File.Exists(downloaded));
+
+                    _cloud.Down(() => check.PerformClick());
+                    Assert.Equal("检查更新失败, 请确认网络是否正常!", answers.Messages.Last());
+                    main.Close();
+                }
+            }
+            finally
+            {
+                foreach (var f in new[] { updater, local, downloaded })
+                    File.Delete(f);
+            }
         }
     }
 }
