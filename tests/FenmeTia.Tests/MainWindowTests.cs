@@ -206,5 +206,28 @@ namespace FenmeTia.Tests
                 Assert.DoesNotContain("ZK-2.SDT", Listed(main));
             });
         }
+
+        [Fact]
+        public void TheMenusOpenTheDialogsAndReports()
+        {
+            using (var answers = new ModalAnswers())
+            Run(SdtFiles.Write(".SDS"), main =>
+            {
+                var opened = new List<string>();
+                var items = new[] { "tsmBasicInfo", "tsmSampleInfo", "tsmTimeAmend", "tsmVelocityAmend", "tsmDepthAmend", "tmsPrintSetup", "tsmPrintPreview", "tsmiOpenCloud", "tsmAbout" };
+                foreach (var item in items)
+                {
+                    answers.Forms.Enqueue(f =>
+                    {
+                        opened.Add(f.GetType().Name);
+                        f.Close();
+                    });
+                    Click(main, item);
+                }
+                Assert.Equal(new[] { "PRINEVEXFrmBasicInfo", "PRINEVEXFrmSampleParam", "PRINEVEXFrmTimeAmend", "PRINEVEXFrmVelocityAmend",
+                    "PRINEVEXFrmDepthModify", "PRINEVEXFrmPrint", "printPreviewDlg", "PRINEVEXFrmCloud", "PRINEVEXFrmHelp" }, opened);
+                Assert.Empty(answers.Messages);
+            });
+        }
     }
 }
