@@ -10,6 +10,8 @@ using OpenTK.Graphics;
 using QuickFont;
 using Chart3D;
 using QuickFont.Configuration;
+// OpenTK 1.1's compatibility GL takes the client-state capability as an EnableCap.
+using ArrayCap = OpenTK.Graphics.EnableCap;
 
 namespace SoltaBex.sdtForm
 {
@@ -115,6 +117,8 @@ namespace SoltaBex.sdtForm
             MouseMove += on_MouseMove;
             MouseUp += on_MouseUp;
             MouseWheel += on_MouseWheel;
+            // The control got its size before it loaded, so the text projection is set here.
+            OnResize(EventArgs.Empty);
         }
 
         public void updateView()
@@ -171,8 +175,10 @@ namespace SoltaBex.sdtForm
             // The eye position is placed in the projection matrix, so the modelview rotations spin
             // the model about the origin. zIndex is clamped to 1..50, which keeps the eye well
             // inside the far plane at 100.
-            Glu.Perspective(60, (float)w / (float)h, 0.01, 100);
-            Glu.LookAt(0, 0, zIndex, 0, 0, 0, 0, 1.0, 0);
+            // OpenTK 1.1's compatibility Glu leaves the matrix as it is under Mono, so the same
+            // perspective and eye are built with OpenTK's matrices.
+            Matrix4 eyeView = Matrix4.LookAt(0, 0, zIndex, 0, 0, 0, 0, 1, 0) * Matrix4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(60), (float)w / (float)h, 0.01f, 100);
+            GL.MultMatrix(ref eyeView);
         }
 
         private void Render()
