@@ -1128,7 +1128,7 @@ namespace FenmeTia
                 if (!pro.HasExited)
                     pro.Kill();
             }
-            string filename = Application.StartupPath + "\\" + Ctrller.PrjCfg.JobInfo.Namber + "_" + Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.JobInfo.TestType + ".txt";
+            string filename = Path.Combine(Application.StartupPath, Ctrller.PrjCfg.JobInfo.Namber + "_" + Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.JobInfo.TestType + ".txt");
             if (!IsPathInsideFolder(Application.StartupPath, filename))
             {
                 MessageBox.Show("桩号包含无效字符，无法生成三维模型文件！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1158,10 +1158,11 @@ namespace FenmeTia
 
             System.IO.File.WriteAllLines(filename, wavePointLine);
 
-            string exePath = Application.StartupPath + "\\SoltaBex.exe";
+            string exePath = Path.Combine(Application.StartupPath, "SoltaBex.exe");
             string arguments = "\"" + Ctrller.PrjCfg.JobInfo.Namber + "_" + Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.JobInfo.TestType + ".txt\"";
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(exePath, arguments);
+            startInfo.WorkingDirectory = Application.StartupPath;
             process.StartInfo = startInfo;
             process.Start();  //启动程序
         }

@@ -5,6 +5,8 @@ using OpenTK;
 using OpenTK.Graphics;
 using System.Windows.Forms;
 using FenmeTia.Algorithm;
+using CSdtModel3DData = Chart3D.ModelData;
+using BeziersInputDate = Chart3D.BeziersInputDate;
 
 namespace FenmeTia.sdtWave
 {
