@@ -71,17 +71,28 @@ namespace QuickFont
         {
         }
 
+        /// <summary>
+        /// Text bitmaps by font, colour and text: the views print the same few labels every frame.
+        /// </summary>
+        private static readonly Dictionary<string, Bitmap> Rendered = new Dictionary<string, Bitmap>();
+
         public SizeF Print(QFont font, string text, Vector3 position, QFontAlignment alignment, QFontRenderOptions options)
         {
-            SizeF size;
-            using (var measure = Graphics.FromImage(new Bitmap(1, 1)))
-                size = measure.MeasureString(text, font.Font);
-            var bmp = new Bitmap(System.Math.Max(1, (int)size.Width), System.Math.Max(1, (int)size.Height), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            using (var g = Graphics.FromImage(bmp))
-            using (var brush = new SolidBrush(options.Colour))
-                g.DrawString(text, font.Font, brush, 0, 0);
+            var key = font.Font + "|" + options.Colour.ToArgb() + "|" + text;
+            if (!Rendered.TryGetValue(key, out var bmp))
+            {
+                SizeF size;
+                using (var one = new Bitmap(1, 1))
+                using (var measure = Graphics.FromImage(one))
+                    size = measure.MeasureString(text, font.Font);
+                bmp = new Bitmap(System.Math.Max(1, (int)size.Width), System.Math.Max(1, (int)size.Height), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                using (var g = Graphics.FromImage(bmp))
+                using (var brush = new SolidBrush(options.Colour))
+                    g.DrawString(text, font.Font, brush, 0, 0);
+                Rendered[key] = bmp;
+            }
             DrawingPimitiveses.Add(new QFontDrawingPimitive { Bitmap = bmp, Position = position, Alignment = alignment });
-            return size;
+            return bmp.Size;
         }
 
         public void RefreshBuffers()
