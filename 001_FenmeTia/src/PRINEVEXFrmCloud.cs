@@ -20,7 +20,7 @@ namespace FenmeTia
     {
         CSDTController _controller;
         
-        static readonly string c_server_url = CSDTGlobal.Setting("CloudServerUrl", @"http://cloud.example:9526/file/");
+        static string c_server_url => CSDTGlobal.Setting("CloudServerUrl", @"http://cloud.example:9526/file/");
         const string c_server_prj = "projectList";
         const string c_server_file = "fileList";
         const string c_check_id = "checkMacId";

@@ -9,7 +9,7 @@ namespace FenmeTia.Tests
     /// <summary>
     /// The stand-in cloud server on a free loopback port, serving a folder with device DEV001
     /// (projects 工程A with two files and 工程B with one) and a version file. The program's
-    /// settings are pointed at it before the cloud dialog or the version check first reads them.
+    /// settings, read from the config file at each use, are pointed at it.
     /// </summary>
     public sealed class CloudFixture : IDisposable
     {
