@@ -72,7 +72,8 @@ namespace FenmeTia.Tests
         [Fact]
         public void PrintSendsThePagesToThePdfQueue()
         {
-            var pdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "/root", "PDF");
+            // cups-pdf writes into the PDF folder of the printing user's home as the system knows it.
+            var pdfDir = Path.Combine(Environment.UserName == "root" ? "/root" : Environment.GetEnvironmentVariable("HOME"), "PDF");
             var before = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf") : new string[0];
             using (var answers = new ModalAnswers())
             using (var frm = PrintSetup(SdtFiles.Write(".SDS")))
