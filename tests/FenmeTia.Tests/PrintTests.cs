@@ -15,6 +15,8 @@ namespace FenmeTia.Tests
         /// <summary>The print setup as the main window builds it, with every view chosen.</summary>
         private static PRINEVEXFrmPrint PrintSetup(string file, int waveViewType = 0, int greyViewType = 0)
         {
+            // Start from the built-in layout, not one that another test saved.
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "report.cfg");   // the path the report code reads
             var ctrl = new CSDTController(file);
             ctrl.JudgeWave(2);
             object obj = ctrl;

@@ -24,7 +24,7 @@ namespace FenmeTia.Tests
         [Fact]
         public void PrintSetupSavesItsEditsAndShowsThemWhenOpenedAgain()
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "report.cfg"));
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "report.cfg");   // the path the report code reads
             var ctrl = new CSDTController(SdtFiles.Write(".SDS"));
             using (var answers = new ModalAnswers())
             using (var frm = OpenPrintSetup(ctrl))
