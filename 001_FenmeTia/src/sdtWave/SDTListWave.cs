@@ -395,18 +395,12 @@ namespace FenmeTia.sdtWave
 
             int height = sdtPotGraph.Height;
             float totalDepth = Ctrller.SdtData.CalTestDepth() * 0.001f;
-            float gap = Ctrller.Gap;
 
             float factor = height / MeterCtrlH;
             factor *= Ctrller.UIParam.IListWaveSpacingFactor;
             // Same scroll-to-depth mapping as DrawWave, in millimetres. For example, 20 m total at
             // ScrollPos 64 gives 5000 mm. Without scrolling room it is 0.
             int scrollDepth = Convert.ToInt32(1000f * (totalDepth > MeterCtrlH ? Math.Abs(totalDepth * ScrollPos / 256f) : 0));
-            // Distance to the next multiple of gap below the view top. When scrollDepth is already
-            // a multiple it is a full gap, not 0. For example, gap 100 with scrollDepth 1234 gives
-            // 66, so the first row is at 1.3 m.
-            float initStart = gap - scrollDepth % gap;
-            float drawSecond = scrollDepth * 0.001f + initStart * 0.001f;
             // Inverse of the row placement in DrawWave, so the wave spacing factor must be applied
             // here too or clicks land on the wrong depth.
             float curDepth = scrollDepth * 0.001f + e.Y / factor;
