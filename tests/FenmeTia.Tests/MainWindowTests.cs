@@ -213,6 +213,10 @@ namespace FenmeTia.Tests
             using (var answers = new ModalAnswers())
             Run(SdtFiles.Write(".SDS"), main =>
             {
+                var single = C<ToolStripMenuItem>(main, "单剖面ToolStripMenuItem");
+                Assert.Equal("单剖面", single.Text);
+                Assert.Equal(new[] { "X-X", "Y-Y" }, single.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+                Assert.Equal("帮助文档", C<ToolStripMenuItem>(main, "帮助文档ToolStripMenuItem").Text);
                 var opened = new List<string>();
                 var items = new[] { "tsmBasicInfo", "tsmSampleInfo", "tsmTimeAmend", "tsmVelocityAmend", "tsmDepthAmend", "tmsPrintSetup", "tsmPrintPreview", "tsmiOpenCloud", "tsmAbout" };
                 foreach (var item in items)
