@@ -824,9 +824,9 @@ namespace FenmeTia
             {
                 // The filename must contain a dot, or Substring throws
                 // ArgumentOutOfRangeException.
-                string fileType = filename.Substring(filename.LastIndexOf(".", StringComparison.Ordinal));
-                // The extension comparison is case-sensitive. A lowercase ".sdt" or ".sds", or any
-                // other extension, writes nothing.
+                string fileType = filename.Substring(filename.LastIndexOf(".", StringComparison.Ordinal)).ToUpperInvariant();
+                // The extension comparison ignores case, so ".sdt" saves as ".SDT" does. Any other
+                // extension writes nothing.
                 if (fileType == ".SDT")
                 {
                     IDataOpr sdt = new SdtOpr(null);

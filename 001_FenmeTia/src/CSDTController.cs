@@ -399,7 +399,7 @@ namespace FenmeTia
 					}
 				}
 				timeAmend(i);
-				SdtData.CalAllStandard(sect);
+				SdtData.CalAllStandard(ListSectData[i]);
 			}
 
 
@@ -973,6 +973,7 @@ namespace FenmeTia
                 tempBuf.FileData = CSDTGlobal.Clone(SdtData.SdtFileData);
                 tempBuf.AmendParam = CSDTGlobal.Clone(_amendParam);
                 _undoDataBuf.Add(tempBuf);
+                _redoDataBuf.Clear();
                 if (_undoDataBuf.Count > MaxOperateCnt)
                 {
                     _undoDataBuf.RemoveAt(0);
@@ -1294,12 +1295,12 @@ namespace FenmeTia
                 if (FindDeleteIdx(sectNo, depthList[i], ref idx))
                 {
                     sect.Points.RemoveAt(idx);
+                    for (int j = idx - 1; j >= 0; --j)
+                    {
+                        sect.Points[j].SourDepth = (float)Math.Round(sect.Points[j].SourDepth - gap,3);
+                    }
+                    PrjCfg.JobInfo.HoleDepth -= gap;
                 }
-                for (int j = idx - 1; j >= 0; --j)
-                {
-                    sect.Points[j].SourDepth = (float)Math.Round(sect.Points[j].SourDepth - gap,3);
-                }
-                PrjCfg.JobInfo.HoleDepth -= gap;
             }
             ResetPointIndex(ref sect.Points);
         }
@@ -1564,12 +1565,12 @@ namespace FenmeTia
             {
                 if (CSDTGlobal.GreaterSingle(destDepth, sect.Points.First().SourDepth))
                 {
-                    idx = sect.Points.Count - 1;
+                    idx = 0;
                     return false;
                 }
                 else if (CSDTGlobal.GreaterSingle(sect.Points.Last().SourDepth, destDepth))
                 {
-                    idx = 0;
+                    idx = sect.Points.Count - 1;
                     return false;
                 }
             }
@@ -1792,7 +1793,7 @@ namespace FenmeTia
 
             try
             {
-                IFormatter formatter = new BinaryFormatter();
+                IFormatter formatter = new BinaryFormatter { Binder = new CfgBinder() };
 
                 localCfg = formatter.Deserialize(fs) as CSDTLocalCfg;
                 fs.Close();
@@ -1813,6 +1814,18 @@ namespace FenmeTia
             return true;
         }
         /// <summary>
+        /// 配置文件只还原本地配置自身的类型
+        /// </summary>
+        private sealed class CfgBinder : SerializationBinder
+        {
+            private static readonly Type[] CfgTypes = { typeof(CSDTLocalCfg), typeof(CSdtUIParam), typeof(CSdtLockedParam), typeof(CSdtLockedItem), typeof(System.Drawing.Color) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                return CfgTypes.FirstOrDefault(t => t.FullName == typeName) ?? throw new SerializationException("配置文件含有不允许的类型 " + typeName);
+            }
+        }
+        /// <summary>
         /// 写入配置文件
         /// </summary>
         /// <param name="localCfg"></param>
@@ -1825,11 +1838,10 @@ namespace FenmeTia
             {
                 IFormatter formatter = new BinaryFormatter();
 
-                FileStream s1 = new FileStream(fileName, FileMode.Create, FileAccess.Write);
-
-                formatter.Serialize(s1, localCfg);
-
-                s1.Close();
+                using (FileStream s1 = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+                {
+                    formatter.Serialize(s1, localCfg);
+                }
             }
             catch (Exception er)
             {

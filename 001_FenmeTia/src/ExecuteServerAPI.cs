@@ -88,6 +88,8 @@ namespace FenmeTia
 
         #region 文件上传下载
         public string ReturnJson = null;
+        // Keeps the bytes of a character split across two reply chunks until the rest arrives.
+        private readonly Decoder _replyDecoder = Encoding.UTF8.GetDecoder();
         /// <summary>
         /// 文件上传方法
         /// </summary>
@@ -102,6 +104,9 @@ namespace FenmeTia
                 // Remove(0, 1) strips the leading dot, so "a.xml" gives "xml". A file name with no
                 // extension throws here, and the catch makes the method return null.
                 string filesuffix = Path.GetExtension(filename).Remove(0, 1);
+                // Each upload gathers its own reply.
+                this.ReturnJson = null;
+                _replyDecoder.Reset();
                 // Every call pairs GlobalInit with GlobalCleanup at the end of the method.
                 Curl.GlobalInit((int)CURLinitFlag.CURL_GLOBAL_ALL);
                 FileStream infile = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
@@ -168,8 +173,9 @@ namespace FenmeTia
             try
             {
                 // This must be set before Perform, because OnWriteDataDownload reads it for every
-                // chunk.
+                // chunk. The chunks are appended, so an old file at the path goes first.
                 _savePath = savePath;
+                File.Delete(savePath);
                 Curl.GlobalInit((int)CURLinitFlag.CURL_GLOBAL_ALL);
                 Easy e = new Easy();
                 Easy.WriteFunction wf = new Easy.WriteFunction(OnWriteDataDownload);
@@ -207,14 +213,15 @@ namespace FenmeTia
         public virtual int OnWriteDataUpload(byte[] buf, int size, int nmemb, object extraData)
         {
             // Chunks are appended in arrival order to build the whole reply text.
-            this.ReturnJson += Encoding.UTF8.GetString(buf);
+            char[] chars = new char[_replyDecoder.GetCharCount(buf, 0, buf.Length)];
+            _replyDecoder.GetChars(buf, 0, buf.Length, chars, 0);
+            this.ReturnJson += new string(chars);
             return (size * nmemb);
         }
 
         public virtual int OnWriteDataDownload(byte[] buf, int size, int nmemb, object extraData)
         {
-           // Each chunk is appended, so any content already at the path stays ahead of the new
-           // data.
+           // Each chunk is appended to the file FileDownload started afresh.
            using (var fs=new System.IO.FileStream(_savePath,System.IO.FileMode.Append))
             {
                 fs.Write(buf, 0, buf.Length);

@@ -32,6 +32,7 @@ namespace FenmeTia
             // padded, so data.Data never gets a partial waveform.
             if (readLen != len * 4)
             {
+                fileStream.Close();
                 throw new ArgumentException("数据文件异常", @"NULL");
             }
             // The loop steps through the buffer 4 bytes at a time, so it decodes exactly len

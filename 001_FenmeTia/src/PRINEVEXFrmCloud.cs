@@ -29,7 +29,7 @@ namespace FenmeTia
         ExecuteServerAPI serverAPI = ServerAPIFactory.CreateServerAPI();
         /// <summary>
         /// Download progress state, shared between the download loop and the event handlers.
-        /// resetLoadInfo returns it to zero only after a whole batch has finished.
+        /// resetLoadInfo returns it to zero before each batch and after a whole batch has finished.
         /// </summary>
         string _curLoadFileName = "";
         int _curFileSize = 0;
@@ -221,7 +221,7 @@ namespace FenmeTia
             // network failure throws, and the exception message becomes errorStr.
             bool ret = false;
 
-            String httpBodyData = string.Format("macId={0}", macId);
+            String httpBodyData = string.Format("macId={0}", Uri.EscapeDataString(macId));
 
             List<String> headers = new List<string>();
             headers.Add("charset=UTF-8");
@@ -272,7 +272,7 @@ namespace FenmeTia
         /// </summary>
         private List<String> loadPrjList(string devNo, out string errorStr)
         {
-            String httpBodyData = string.Format("macId={0}&fileType={1}", devNo, c_server_file_tag);
+            String httpBodyData = string.Format("macId={0}&fileType={1}", Uri.EscapeDataString(devNo), c_server_file_tag);
 
             List<String> headers = new List<string>();
             List<String> prjList = new List<string>();
@@ -333,7 +333,7 @@ namespace FenmeTia
             int pageCount = 9999;
 
             String httpBodyData = string.Format("macId={0}&project={1}&pageIndex={2}&pageSize={3}&fileType={4}", 
-                devNo, prjName, page, pageCount, c_server_file_tag);
+                Uri.EscapeDataString(devNo), Uri.EscapeDataString(prjName), page, pageCount, c_server_file_tag);
 
             List<String> headers = new List<string>();
             List<SDTFileInfo> fileList = new List<SDTFileInfo>();
@@ -494,6 +494,8 @@ namespace FenmeTia
             string prjName = cbxProject.SelectedItem.ToString();
 
             List<SDTFileInfo> fileList = loadFileList(_devNo, prjName, out errorStr);
+            if (!string.IsNullOrEmpty(errorStr))
+                MessageBox.Show(errorStr);
 
             lvFileList.BeginUpdate();
             lvFileList.Items.Clear();
@@ -578,7 +580,8 @@ namespace FenmeTia
 
         private void tbxDevNo_TextChanged(object sender, EventArgs e)
         {
-            _devNo = tbxDevNo.Text;
+            // A changed code is used only once the server accepts it at the next login.
+            Login = false;
         }
 
         private void cbxSelectAll_CheckedChanged(object sender, EventArgs e)
@@ -734,6 +737,7 @@ namespace FenmeTia
 
                 // Only the kept items are counted, because downFileEnd ends the batch when the END
                 // count equals this value.
+                resetLoadInfo();
                 _totalSelectFile = loadItems.Count;
                 lblSuccesCount.Text = string.Format("{0}/{1}", _totalloadSuccecs, _totalSelectFile);
                 Loading = true;

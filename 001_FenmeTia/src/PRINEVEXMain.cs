@@ -608,7 +608,7 @@ namespace FenmeTia
             string filename = lvPileList.Items[idx].Tag as string;
             lvPileList.Items.RemoveAt(idx);
             System.IO.File.Delete(filename);
-            if (lvPileList.Items.Count-1 > 0)
+            if (lvPileList.Items.Count > 0)
             {
                 int idnew = (idx - 1) % lvPileList.Items.Count;
                 idnew = idnew >= 0 ? idnew : 0;
@@ -687,10 +687,10 @@ namespace FenmeTia
 
             //_openFileList清空了之后会得到非法值-1
             if (!(_openFileList.Count > 0)) { return; }
-            if (!Directory.Exists(Path.GetDirectoryName(Path.GetDirectoryName(_openFileList[cmbSelIndex]))))
+            if (!Directory.Exists(_openProjectList[cmbSelIndex]))
             {
                 MessageBox.Show("工程路径不存在！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                _openFileList.RemoveAt(cmbSelIndex);
+                _openProjectList.RemoveAt(cmbSelIndex);
                 this.cmbPrjList.Items.RemoveAt(cmbSelIndex);
                 lvPileList.Items.Clear();
 
@@ -1095,7 +1095,7 @@ namespace FenmeTia
                 ToolStripMenuItem menuItem = item as ToolStripMenuItem;
                 if (menuItem != null) { menuItem.Enabled = isOpen; }
             }
-            tsmCurveSmooth.Checked = Ctrller.UIParam.ShowCurveSmooth;
+            tsmCurveSmooth.Checked = isOpen && Ctrller.UIParam.ShowCurveSmooth;
         }
 
         private void tsmProjectInfo_DropDownOpening(object sender, EventArgs e)
@@ -1216,6 +1216,7 @@ namespace FenmeTia
         private void ListWaveUpAndDown(int move)
         {
             float depth = 0;
+            if (Ctrller?.SdtData == null) { return; }
 
             if (Ctrller.SelectDepths.Last() >= Ctrller.Gap * 0.001 && move < 0 || Ctrller.SelectDepths.Last() + move * Ctrller.Gap * 0.001f <= (Ctrller.SdtData.CalTestDepth() * 0.001) && move > 0)
             { 
@@ -1283,11 +1284,13 @@ namespace FenmeTia
                     MessageBox.Show("检查更新失败, 请确认网络是否正常!");//检查更新失败!
                     return ;
                 }
-                StreamReader sr = new StreamReader(sSurverVerListFile);
-                JsonTextReader reader = new JsonTextReader(sr);
-                Newtonsoft.Json.Linq.JObject jsonSever = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JToken.ReadFrom(reader);
-                string serTimeStr = jsonSever["UpdateTime"].ToString();
-                sr.Close();
+                string serTimeStr;
+                using (StreamReader sr = new StreamReader(sSurverVerListFile))
+                {
+                    JsonTextReader reader = new JsonTextReader(sr);
+                    Newtonsoft.Json.Linq.JObject jsonSever = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JToken.ReadFrom(reader);
+                    serTimeStr = jsonSever["UpdateTime"].ToString();
+                }
 
                 string sVerListFile = sPath + "\\" + "ver_analyse_old.json";
                 if(!File.Exists(sVerListFile))
@@ -1298,11 +1301,13 @@ namespace FenmeTia
                     System.Diagnostics.Process.Start(strCmdL,arg);
                     return ;
                 }
-                StreamReader sr1 = new StreamReader(sVerListFile);
-                JsonTextReader reader1 = new JsonTextReader(sr1);
-                Newtonsoft.Json.Linq.JObject jsonlocal = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JToken.ReadFrom(reader1);
-                string localTimeStr = jsonlocal["UpdateTime"].ToString();
-                sr1.Close();
+                string localTimeStr;
+                using (StreamReader sr1 = new StreamReader(sVerListFile))
+                {
+                    JsonTextReader reader1 = new JsonTextReader(sr1);
+                    Newtonsoft.Json.Linq.JObject jsonlocal = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JToken.ReadFrom(reader1);
+                    localTimeStr = jsonlocal["UpdateTime"].ToString();
+                }
 
                 DateTime tLocal = Convert.ToDateTime(localTimeStr);
                 DateTime tSever = Convert.ToDateTime(serTimeStr);
@@ -1326,8 +1331,9 @@ namespace FenmeTia
                 }
 
             }
-            catch (Exception)
+            catch (Exception er)
             {
+                MessageBox.Show("检查更新失败!" + er.Message);
             }
         }
 

@@ -86,7 +86,7 @@ namespace CloudServer
             string body;
             using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
                 body = reader.ReadToEnd();
-            var form = body.Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1]);
+            var form = body.Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => WebUtility.UrlDecode(p[1]));
             var device = form.ContainsKey("macId") ? Path.Combine(_root, form["macId"]) : null;
             switch (path)
             {

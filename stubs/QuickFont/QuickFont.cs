@@ -37,7 +37,7 @@ namespace QuickFont
         public bool DropShadowActive { get; set; }
     }
 
-    public class QFont
+    public class QFont : System.IDisposable
     {
         internal readonly Font Font;
 
@@ -45,9 +45,14 @@ namespace QuickFont
         {
             Font = new Font(File.Exists(fontNameOrPath) ? FontFamily.GenericSansSerif.Name : fontNameOrPath, size, style, GraphicsUnit.Pixel);
         }
+
+        public void Dispose()
+        {
+            Font.Dispose();
+        }
     }
 
-    public class QFontDrawing
+    public class QFontDrawing : System.IDisposable
     {
         /// <summary>
         /// A text to draw: its bitmap and where it goes.
@@ -97,6 +102,14 @@ namespace QuickFont
 
         public void RefreshBuffers()
         {
+        }
+
+        /// <summary>
+        /// Drops the print orders; the text bitmaps stay cached for the next drawing.
+        /// </summary>
+        public void Dispose()
+        {
+            DrawingPimitiveses.Clear();
         }
 
         public void DisableShader()

@@ -88,10 +88,9 @@ namespace FenmeTia.Algorithm
                 }
             }
             // First positive local peak after the trough is the first-arrival amplitude candidate.
-            // The loop reads dataArr[i + 1], so a peak must exist before the last sample or the
-            // index runs past the end.
+            // The loop reads dataArr[i + 1], so it stops before the last sample.
             int indexA = indexMax;
-            for (int i = indexMax + 1; i < dataArr.Count; i++)
+            for (int i = indexMax + 1; i < dataArr.Count - 1; i++)
             {
                 if (dataArr[i + 1] <= dataArr[i] && dataArr[i - 1] < dataArr[i] && dataArr[i] >= 0)
                 {
@@ -100,7 +99,7 @@ namespace FenmeTia.Algorithm
                 }
             }
             int indexNext = indexA;
-            for (int i = indexA + 1; i < dataArr.Count; i++)
+            for (int i = indexA + 1; i < dataArr.Count - 1; i++)
             {
                 if (dataArr[i + 1] <= dataArr[i] && dataArr[i - 1] < dataArr[i] && dataArr[i] >= 0)
                 {
@@ -109,12 +108,12 @@ namespace FenmeTia.Algorithm
                 }
             }
             // Moves to the next positive peak while it is at most 1.6 times the current one, so
-            // the first peak that jumps by more than 60% ends the walk. If no further peak is
-            // found, indexNext stays put, the condition stays true and the loop never exits.
-            while (dataArr[indexNext] <= dataArr[indexA] * 1.6)
+            // the first peak that jumps by more than 60% ends the walk, and so does the end of
+            // the data, where no further peak is found and indexNext stays put.
+            while (indexNext != indexA && dataArr[indexNext] <= dataArr[indexA] * 1.6)
             {
                 indexA = indexNext;
-                for (int i = indexNext + 1; i < dataArr.Count; i++)
+                for (int i = indexNext + 1; i < dataArr.Count - 1; i++)
                 {
                     if (dataArr[i + 1] <= dataArr[i] && dataArr[i - 1] < dataArr[i] && dataArr[i] >= 0)
                     {
@@ -236,7 +235,7 @@ namespace FenmeTia.Algorithm
                 }
             }
             int indexA = indexMax;
-            for (int i = indexMax + 1; i < dataArr.Count; i++)
+            for (int i = indexMax + 1; i < dataArr.Count - 1; i++)
             {
                 if (dataArr[i + 1] <= dataArr[i] && dataArr[i - 1] < dataArr[i] && dataArr[i] >= 0)
                 {
@@ -323,9 +322,8 @@ namespace FenmeTia.Algorithm
 
             // Runs 25 rounds. Each round sets indexScreen to the last quiet window before
             // indexVar3 and lowers the threshold by 10% only when the half-window before it is
-            // both quiet on average and below the threshold at its peak. GetRange needs
-            // indexScreen >= 12, which the default 180 satisfies only if var has at least 180
-            // entries.
+            // both quiet on average and below the threshold at its peak. The half-window is kept
+            // inside var: it starts at 0 for indexScreen < 12 and ends at var's end past it.
             for (int i = 0; i < 25; i++)
             {
                 for (int j = 0; j < indexVar3; j++)
@@ -333,8 +331,9 @@ namespace FenmeTia.Algorithm
                     if (var[j] < VarThreshold)
                         indexScreen = j;
                 }
-                float eneryFromDomStartPoint = var.GetRange(indexScreen - windows / 2, windows / 2).Sum() / (windows / 2);
-                float VarMaxOfDomPoint = var.GetRange(indexScreen - windows / 2, windows / 2).Max();
+                int domStart = Math.Max(0, Math.Min(indexScreen, var.Count) - windows / 2);
+                float eneryFromDomStartPoint = var.GetRange(domStart, windows / 2).Sum() / (windows / 2);
+                float VarMaxOfDomPoint = var.GetRange(domStart, windows / 2).Max();
                 if (eneryFromDomStartPoint < VarThreshold * 0.9 && VarThreshold > VarMaxOfDomPoint)
                 {
                     VarThreshold *= 0.9f;
@@ -354,7 +353,7 @@ namespace FenmeTia.Algorithm
                 }
             }
             int indexA = indexMax;
-            for (int i = indexMax + 1; i < dataArr.Count; i++)
+            for (int i = indexMax + 1; i < dataArr.Count - 1; i++)
             {
                 if (dataArr[i + 1] <= dataArr[i] && dataArr[i - 1] < dataArr[i] && dataArr[i] >= 0)
                 {
@@ -1035,7 +1034,7 @@ namespace FenmeTia.Algorithm
                             int tempDigital;
                             int.TryParse(digitalStr, out tempDigital);
                             digitalStr = String.Format("{0:D10}", tempDigital);
-                            str += digitalStr;
+                            str += digitalStr + temp;
                             digitalStr = "";
                             bIsDigital = false;
                         }
@@ -1333,9 +1332,9 @@ namespace FenmeTia.Algorithm
             {
                 pricision[i] = b[i] - a[i] * pricision[i + 1];
             }
-            // End slopes: the left uses 1.5 times the first segment slope, the right uses the last
-            // segment slope.
-            pricision[0] = 3 * lamda_[0] / 2;
+            // End slopes: the left uses the first segment slope, the right uses the last segment
+            // slope.
+            pricision[0] = pr1;
             pricision[N - 1] = pr2;
             //=========
             int M = xs.Length;

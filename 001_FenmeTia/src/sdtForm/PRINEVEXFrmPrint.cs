@@ -48,7 +48,8 @@ namespace FenmeTia.sdtForm
 
             // Pixels per millimetre on this screen, DpiY divided by 25.4. At 96 dpi that is 960 /
             // 254, about 3.78.
-            _ratio = this.CreateGraphics().DpiY * 10.0f / 254.0f;
+            _ratio = g.DpiY * 10.0f / 254.0f;
+            g.Dispose();
             initSelectSect();
             loadDefCfg();
           
@@ -527,6 +528,7 @@ namespace FenmeTia.sdtForm
                     if (cbTableHeadName.Items[i].ToString() == frm.text1)
                     {
                         cbTableHeadName.SelectedIndex = i;
+                        break;
                     }
                 }
                 if (i == cbTableHeadName.Items.Count)//不存在相同的表头

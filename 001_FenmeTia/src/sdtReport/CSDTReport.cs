@@ -193,6 +193,7 @@ namespace FenmeTia.sdtReport
                         RectangleF rec = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname, graph.GetHdc(), rec, MetafileFrameUnit.Pixel);
                         graph.ReleaseHdc();
+                        graph.Dispose();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -210,6 +211,7 @@ namespace FenmeTia.sdtReport
                         RectangleF rec2 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname2, graph.GetHdc(), rec2, MetafileFrameUnit.Pixel);
                         graph.ReleaseHdc();
+                        graph.Dispose();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -228,6 +230,7 @@ namespace FenmeTia.sdtReport
                         RectangleF rec3 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname3, graph.GetHdc(), rec3, MetafileFrameUnit.Pixel);
                         graph.ReleaseHdc();
+                        graph.Dispose();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -245,6 +248,7 @@ namespace FenmeTia.sdtReport
                         RectangleF rec4 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname4, graph.GetHdc(), rec4, MetafileFrameUnit.Pixel);
                         graph.ReleaseHdc();
+                        graph.Dispose();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -264,6 +268,7 @@ namespace FenmeTia.sdtReport
                         RectangleF rec5 = new RectangleF(0, 0, img.Width, img.Height);
                         metafile = new Metafile(fname5, graph.GetHdc(), rec5, MetafileFrameUnit.Pixel);
                         graph.ReleaseHdc();
+                        graph.Dispose();
                         graph = Graphics.FromImage(metafile);
 
                         graph.Clear(Color.White);
@@ -545,7 +550,7 @@ namespace FenmeTia.sdtReport
             emfGraph.Save();
             emfGraph.Dispose();
             metafile.Dispose();
-
+            imgGraph.Dispose();
             img.Dispose();
             GC.Collect();
 
@@ -1150,7 +1155,7 @@ namespace FenmeTia.sdtReport
         {
             bool ret = false;
             // Per-file page counters start again at 0, because each file's views are numbered from
-            // its own first page. _curDataTableIndex is reset by calPageCount.
+            // its own first page. calPageCount resets them too.
             _curWaveListIndex = 0;
             _curGreyViewIndex = 0;
             _curHoleWallIndex = 0;
@@ -1433,7 +1438,7 @@ namespace FenmeTia.sdtReport
                 emfGraph.Save();
                 emfGraph.Dispose();
                 metafile.Dispose();
-
+                imgGraph.Dispose();
                 img.Dispose();
 
                 wordMode1EditTableHeadEx(document, emfFileName, indx);
@@ -1511,7 +1516,7 @@ namespace FenmeTia.sdtReport
                 emfGraph.Save();
                 emfGraph.Dispose();
                 metafile.Dispose();
-
+                imgGraph.Dispose();
                 img.Dispose();
 
                 wordMode1EditTableHeadEx(document, emfFileName, indx);
@@ -1850,6 +1855,10 @@ namespace FenmeTia.sdtReport
         {
             _pageCount = 0;
             _dataSeq.Clear();
+            _curWaveListIndex = 0;
+            _curGreyViewIndex = 0;
+            _curHoleWallIndex = 0;
+            _curAnaViewIndex = 0;
 
             getMinDepth();
 
@@ -1913,9 +1922,9 @@ namespace FenmeTia.sdtReport
             if (LayoutArgs.dataTable.show)
             {
                 int Points = _controller.CurSectData.Points.Count;                      //总深度(point数)
-                // One table page per 40 points. The +1 adds a page even when the count divides
-                // evenly.
-                _curDataTableCount = Points / _everPageTableColumn + 1;                 //总页数
+                // One table page per 38 points, the 40 slots less the two header slots that
+                // drawDataTable keeps. The +1 adds a page even when the count divides evenly.
+                _curDataTableCount = Points / (_everPageTableColumn - 2) + 1;                 //总页数
                 // The table page index is reset here, so recounting pages also rewinds table
                 // drawing.
                 _curDataTableIndex = 0;
@@ -1956,11 +1965,12 @@ namespace FenmeTia.sdtReport
             try
             {
                 IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                // BinaryFormatter reads the saved layout. A file holding another type yields null
-                // while the method still returns true.
-                layoutArgs = formatter.Deserialize(stream) as CReportLayoutArgs;
-                stream.Close();
+                using (Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                {
+                    // BinaryFormatter reads the saved layout. A file holding another type yields null
+                    // while the method still returns true.
+                    layoutArgs = formatter.Deserialize(stream) as CReportLayoutArgs;
+                }
             }
             catch (Exception ex)
             {
@@ -2155,28 +2165,29 @@ namespace FenmeTia.sdtReport
                 return;
             }
 
+            // The mouse wheel moves through preview pages and wraps at both ends. It leaves
+            // _curPageIndex, the page that printing draws next, alone.
+            int startPage = _printPrevDlg.PrintPreviewControl.StartPage;
             if (e.Delta > 0)
             {
-                // The mouse wheel moves through preview pages and wraps at both ends. It shares
-                // _curPageIndex with printing.
-                if (_curPageIndex == 0)
+                if (startPage == 0)
                 {
-                    _curPageIndex = this._pageCount - 1;
+                    startPage = this._pageCount - 1;
                 }
                 else
                 {
-                    _curPageIndex--;
+                    startPage--;
                 }
             }
             else
             {
-                _curPageIndex++;
-                if (_curPageIndex == _pageCount)
+                startPage++;
+                if (startPage == _pageCount)
                 {
-                    _curPageIndex = 0;
+                    startPage = 0;
                 }
             }
-            _printPrevDlg.PrintPreviewControl.StartPage = _curPageIndex;
+            _printPrevDlg.PrintPreviewControl.StartPage = startPage;
         }
 
         //报表头样式
@@ -2704,7 +2715,7 @@ namespace FenmeTia.sdtReport
                     // Absolute depth of this row. It is rounded to two decimals so that
                     // GetDepthIdx matches the stored centimetre-resolution depths rather than a
                     // drifting float sum.
-                    float curdepth = System.Convert.ToSingle((gwhole_depth + _curGreyViewIndex * gwhole_depthPerPixelInMeter).ToString("f2"));
+                    float curdepth = System.Convert.ToSingle((gwhole_depth + depthStart).ToString("f2"));
                     List<float> gwhole_lineTest = new List<float>();
                     int indexStart = _controller.GetDepthIdx(sectIndx, curdepth);
                     // Rows with no matching point are skipped, and so is the very first row at
@@ -2753,11 +2764,11 @@ namespace FenmeTia.sdtReport
                             float curDepthPerPix = (sectGap + Y_gap * gwhole_widthStart) / gRectLNWidth;
 
                             float rectvalue = gwhole_lineTest[gwhole_widthStart]; //获取数据值:当前数据值所在点
-                            // Samples whose magnitude exceeds 128 are clamped to 128 before the
-                            // grey mapping, so outliers cannot push colorval outside 0–255.
+                            // Samples whose magnitude exceeds 128 are clamped to ±128, keeping their
+                            // sign, before the grey mapping, so outliers cannot push colorval outside 0–255.
                             if (Math.Abs(Convert.ToInt32(rectvalue)) > 128)//明显大于128的数据都作为压制数据
                             {
-                                rectvalue = 128;
+                                rectvalue = Math.Sign(rectvalue) * 128;
                             }
 
                             //判断颜色
@@ -3182,10 +3193,9 @@ namespace FenmeTia.sdtReport
                 while (gwhole_depth <= cur_dep * 0.001f + gwhole_depthPerPixelInMeter + 0.001)
                 {
                     List<float> gwhole_lineTest = new List<float>();
-                    // Page depth offset: page index times metres per page. With more than one
-                    // section group this offset keeps growing across groups instead of restarting,
-                    // unlike depthStart.
-                    float curdepth = _curWaveListIndex * gwhole_depthPerPixelInMeter;
+                    // Page depth offset: the page's start depth, which restarts with each section
+                    // group and begins at the minimum depth, as the depth ruler does.
+                    float curdepth = depthStart;
                     int indexStart = _controller.GetDepthIdx(sectIndx, curdepth + gwhole_depth);
                     if (indexStart == -1)
                     {

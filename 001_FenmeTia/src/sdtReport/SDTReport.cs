@@ -82,7 +82,7 @@ namespace FenmeTia.sdtReport
         public SReportTableHead(string name, List<List<string>> itme, int size)
         {
             tableName = name;
-            headItem = new List<List<string>>();
+            headItem = itme;
             headItemVal = new List<List<string>>();
         }
     }

@@ -17,7 +17,8 @@ namespace FenmeTia.sdtReport
             // Drawn after base.OnPaint so the outline stays on top. The 3 pixel inset at top and
             // bottom and the -1 on width keep it inside the button, since DrawRectangle covers
             // width + 1 pixels.
-            g.DrawRectangle(new System.Drawing.Pen(borderColor), 0, 3, this.Width - 1, this.Height - 6);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(borderColor))
+                g.DrawRectangle(pen, 0, 3, this.Width - 1, this.Height - 6);
 
         }
 

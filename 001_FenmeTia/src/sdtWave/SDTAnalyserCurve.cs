@@ -81,6 +81,7 @@ namespace FenmeTia.sdtWave
                     sf1.Alignment = StringAlignment.Center;
                     sf1.LineAlignment = StringAlignment.Center;
                     grf.DrawString(string.Format("cm"), font, eBrushB, rf1, sf1);
+                    sf1.Dispose();
                 }
                 else if (1 == CurSectNo)
                     grf.DrawString(string.Format("X'剖面"), font, eBrushB, rf, sf);
@@ -327,6 +328,8 @@ namespace FenmeTia.sdtWave
             // DrawLines needs at least two points.
             if (Ps.Length > 1)
                 graph.DrawLines(redpen, Ps);
+            pen1.Dispose();
+            redpen.Dispose();
         }
 
         private void DrawDepthLine(Graphics graph, RectangleF rect)

@@ -88,8 +88,8 @@ namespace FenmeTia.sdtWave
         //曲线绘制事件(paint)
         private void sdtPotHDV_Paint(object sender, PaintEventArgs e)
         {
-            // Painting before Init draws nothing, not even the rulers.
-            if (Ctrller == null || Ctrller.SdtData == null)
+            // Painting before Init, or with no sections, draws nothing, not even the rulers.
+            if (Ctrller == null || Ctrller.SdtData == null || Ctrller.ListSectData.Count == 0)
             {
                 return;
             }
@@ -182,7 +182,8 @@ namespace FenmeTia.sdtWave
             float fY = rect.Y;
 
             float fMaxDepth = Ctrller.SdtData.CalTestDepth();
-            float fStep = fMaxDepth / 10;
+            // Rounded up to a whole depth unit, so the integer tick counter meets each multiple.
+            float fStep = (float)Math.Ceiling(fMaxDepth / 10);
             // Pixels per depth unit. Labels are multiplied by 0.001 to show metres, e.g. a depth
             // of 20000 gives a step of 2000 and labels 0.0 to 20.0.
             float fMultiple = ((float)rect.Height) / fMaxDepth;
@@ -376,6 +377,8 @@ namespace FenmeTia.sdtWave
                 p2[i] = pointlist2[i];
             }
             graph.DrawLines(linePen2, p2);
+            linePen.Dispose();
+            linePen2.Dispose();
         }
         //绘制检层标识
         private void DrawDepthLine(Graphics graph, RectangleF rect)
@@ -451,24 +454,22 @@ namespace FenmeTia.sdtWave
             if (Ctrller == null || e.Button == MouseButtons.Right)
                 return;
 
-            // Clicks on the top or bottom rulers or in the right margin are ignored.
-            if (!(Convert.ToSingle(e.X) < _bottomRuleHeight || Convert.ToSingle(e.X) > sdtPotHDV.Width - 15 || Convert.ToSingle(e.Y) < _topRuleHeight || Convert.ToSingle(e.Y) > (sdtPotHDV.Height - _bottomRuleHeight)))
+            // Clicks on the rulers or in the right margin are ignored.
+            if (!(Convert.ToSingle(e.X) < _leftRuleWidth || Convert.ToSingle(e.X) > sdtPotHDV.Width - 15 || Convert.ToSingle(e.Y) < _topRuleHeight || Convert.ToSingle(e.Y) > (sdtPotHDV.Height - _bottomRuleHeight)))
             {
                 _mouseX = Convert.ToSingle(e.X);
                 _mouseY = Convert.ToSingle(e.Y);
 
                 AnaInfo anaInfo = new AnaInfo();
                 anaInfo.CurSect = CurSectNo;
-                anaInfo.MosX = _mouseX + _leftRuleWidth;
-                anaInfo.MosY = _mouseY + _topRuleHeight;
-
-                int iWaveSpacingFactor = Ctrller.UIParam.IListWaveSpacingFactor;
+                anaInfo.MosX = _mouseX;
+                anaInfo.MosY = _mouseY;
 
                 //计算相应的孔深
+                // The same pixels per metre as DrawCurve and setAnaInfo.
                 float fTestDepth = Ctrller.SdtData.CalTestDepth() / 1000;
                 int iRectH = sdtPotHDV.Height - _topRuleHeight - _bottomRuleHeight;
                 float fZoomForDepth = Convert.ToSingle(iRectH) / fTestDepth;
-                fZoomForDepth *= iWaveSpacingFactor;
 
                 // Pixel offset from the top ruler converted to metres, snapped by FormatDepth,
                 // then clamped so a click near the bottom cannot pass the test depth.
@@ -552,8 +553,9 @@ namespace FenmeTia.sdtWave
             }
             else
             {
-                // With no matching reading every value is zeroed except High. MosY 0 puts the
-                // dashed marker at the top edge of the control.
+                // With no matching reading every value is zeroed except High, the selected depth
+                // in millimetres like SourDepth. MosY 0 puts the dashed marker at the top edge of
+                // the control.
                 _eAnaInfo.CurSect = CurSectNo;
                 _eAnaInfo.MosX = 0;
                 _eAnaInfo.MosY = 0;
@@ -561,7 +563,7 @@ namespace FenmeTia.sdtWave
                 _eAnaInfo.Time = 0;
                 _eAnaInfo.Distance = 0;
                 _eAnaInfo.FirstDistance = 0;
-                _eAnaInfo.High = Convert.ToSingle(Ctrller.SelectDepths.Last().ToString("f2"));
+                _eAnaInfo.High = Convert.ToSingle(Ctrller.SelectDepths.Last().ToString("f2")) * 1000;
                 _eAnaInfo.Gain = 0;
             }
         }

@@ -52,6 +52,11 @@ namespace FenmeTia.sdtWave
                 tabAnalysisWave.Visible = true;
                 //赋值图列表
                 //清空现有的位图列表
+                // Disposing an old chart also takes it off the tab, so Controls[i] below is the new one.
+                foreach (SDTAnalyserCurve old in _imageCurvelist)
+                {
+                    old.Dispose();
+                }
                 _imageCurvelist.Clear();
 
                 //有几个位图取决于有几个剖面
@@ -86,6 +91,7 @@ namespace FenmeTia.sdtWave
                 }
 
                 //初始化水平偏斜图列表
+                _imageHDV.Dispose();
                 SDTAnalyserHDV hdv = new SDTAnalyserHDV();
                 hdv.Location = new Point(0, 0);
                 hdv.Margin = new Padding(0, 0, 0, 0);

@@ -123,7 +123,7 @@ namespace FenmeTia.sdtWave {
 
             foreach (var item in dataGridViewEx.Columns) {
                 (item as DataGridViewTextBoxColumn).SortMode = DataGridViewColumnSortMode.NotSortable;
-                col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                (item as DataGridViewTextBoxColumn).DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             }
 
             // The fixed height holds because the designer disables header resizing.

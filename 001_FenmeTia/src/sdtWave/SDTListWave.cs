@@ -735,9 +735,9 @@ namespace FenmeTia.sdtWave
             papen.Color = Color.Red;
             papen.Width = 2;
 
-            int depthIdx = Ctrller.GetDepthIdx(CurSectNo, selectSec);
-            // A negative index means no point at selectSec, so the pen is released and no
-            // highlight is drawn.
+            int depthIdx = firstSelDraw ? -1 : Ctrller.GetDepthIdx(CurSectNo, selectSec);
+            // A negative index means no selected row is in view or no point at selectSec, so the
+            // pen is released and no highlight is drawn.
             if (depthIdx < 0)
             {
                 papen.Dispose();

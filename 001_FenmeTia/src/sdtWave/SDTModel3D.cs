@@ -514,7 +514,7 @@ namespace FenmeTia.sdtWave
         private void DrawText(string text, float xPos, float yPos)
         {
             // A new font and drawing object are built on every call, and that happens every frame
-            // for each label.
+            // for each label, so both are released at the end.
             var font = new QuickFont.QFont("宋体", 10f,
              new QuickFont.Configuration.QFontBuilderConfiguration(true, false), System.Drawing.FontStyle.Regular);
             //-----------------text drawing:
@@ -550,6 +550,8 @@ namespace FenmeTia.sdtWave
             fp.Draw();
 
             fp.DisableShader(); //Disable shader to reset state, else pixelated textures (???)
+            fp.Dispose();
+            font.Dispose();
 
         }
 
@@ -742,6 +744,8 @@ namespace FenmeTia.sdtWave
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            // The static Idle event would otherwise keep rendering this control after it is gone.
+            Application.Idle -= Application_Idle;
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -63,6 +63,13 @@ namespace FenmeTia.sdtWave
       _isLoadFinished = false;
 
       //清空SDTImageMap队列
+      // The old maps are unhooked, so none of their reports counts for this Init, and released.
+      foreach ( var old in _imageMaplist ) {
+        old.MouseMoveEvent -= SDTMultiImageMapView_MouseMove;
+        old.MouseClickEvent -= SDTMultiImageMapView_MouseClick;
+        old.DrawGayResultEvent -= SDTMultiImageMapView_DrawGayResult;
+        old.Dispose();
+      }
       _imageMaplist.Clear();
       // The pane is cleared with the list, so old maps are neither laid out nor left receiving
       // input.
@@ -107,6 +114,9 @@ namespace FenmeTia.sdtWave
 
       // Hooked before the first Repaint below, so any draw-finished report it raises is counted.
       RegisterEvent();
+      // With no maps no report comes, so the indicator is closed here.
+      if ( _sectCount == 0 )
+        LoadingCircular.Instance.CloseLoadingCirule();
 
       //重新计算SDTImageMap的宽度及位置
       for ( var j = 0; j < _sectCount; j ++ ) {

@@ -46,6 +46,13 @@ namespace FenmeTia.sdtWave
       Dock = DockStyle.Fill;
 
       //清空SDTListWave队列
+      // The old panels leave the shared scroll bar and mouse wheel, and are released.
+      foreach (var old in _listWavelist)
+      {
+        vScrollBar.Scroll -= old.PileDefect_vScroll;
+        MouseWheel -= old.PileDefect_MouseWheel;
+        old.Dispose();
+      }
       _listWavelist.Clear();
       WavePane.Controls.Clear();
 
@@ -91,6 +98,10 @@ namespace FenmeTia.sdtWave
       }
 
       RegisterEvent();
+
+      // No panels means nothing to lay out, and this avoids dividing by zero, as in resize().
+      if (_sectCount == 0)
+        return;
 
       //重新计算SDTListWave的宽度及位置
       vScrollBar.Maximum = 256;

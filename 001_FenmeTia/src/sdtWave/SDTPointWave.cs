@@ -268,6 +268,7 @@ namespace FenmeTia.sdtWave
                 // No valid depth index: only a flat centre line is shown.
                 Pen p = new Pen(Color.Black, 1);
                 graph.DrawLine(p, 0, height / 2f, width, height / 2f);
+                p.Dispose();
             }
         }
 
@@ -443,6 +444,7 @@ namespace FenmeTia.sdtWave
             {
                 CSdtPointData psData = Ctrller.ListSectData[curSectNo].Points[curk];
                 float v = psData.testMode == 0 ? Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.ASoundVelocity : Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.SoundVelocityInfo.WSoundVelocity;
+                anainfo.Distance = v * psData.Delay / 10000 * 0.5f + Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.ProbeInfo.ProbeDiameter * 0.5f * 0.1f;
                 //是否拖拽第一次到达的标记线
                 if (pos < 0 && Ctrller.CurPointIdx >= 0)
                 {
@@ -462,7 +464,6 @@ namespace FenmeTia.sdtWave
                         anainfo.FirstDistance = anainfo.Distance + (anainfo.MosX) * intevalPix * v * 0.5f * 0.0001f;
                     }
                 }
-                anainfo.Distance = v * psData.Delay / 10000 * 0.5f + Ctrller.SdtData.SdtFileData.SdtCfg.PrjCfg.ProbeInfo.ProbeDiameter * 0.5f * 0.1f;
                 anainfo.High = psData.SourDepth;
                 anainfo.Gain = psData.Gain;
             }
@@ -470,8 +471,8 @@ namespace FenmeTia.sdtWave
             {
                 anainfo.Time = 0;
                 anainfo.Distance = 0;
-                // Last() throws if the selected depth list is empty.
-                anainfo.High = this.getCurSectSelectDepths(Ctrller.UIParam.ViewType).Last();
+                // 0 when no depth is selected.
+                anainfo.High = this.getCurSectSelectDepths(Ctrller.UIParam.ViewType).LastOrDefault();
                 anainfo.AmpValue = 0;
                 anainfo.Freq = 0;
                 anainfo.Gain = 0;
@@ -639,13 +640,15 @@ namespace FenmeTia.sdtWave
             float x = rect.X;
             float y = rect.Y;
             float intervalPix = interval;
-            int sampleLengthPix = sampleLength;
+            // The axis is widened by the section's delay spread, and the trace starts at this
+            // point's delay on it, as in drawJudge and drawVScale.
+            int sampleLengthPix = sampleLength + (int)((_delayMax - _delayMin) / interval);
             float intevalPix = sampleLengthPix * intervalPix / w;
             float valuePix = Convert.ToSingle(h) / SDTConstant.MaxPointVal;
             Graphics p = graph;
             float drawX;
             float drawXNoTrans;
-            drawX = drawXNoTrans = 0;
+            drawX = drawXNoTrans = (delay - _delayMin) / intevalPix;
             float drawY;
             drawY = 0;
             // The origin moves to the vertical centre and Y is flipped so that positive samples
@@ -731,6 +734,7 @@ namespace FenmeTia.sdtWave
             Pen pen = new Pen(Ctrller.UIParam.CrossColor, 1);
             graph.DrawLine(pen, mouseX + x, y, mouseX + x, h + y);
             graph.DrawLine(pen, x, mouseY + y, w + x, mouseY + y);
+            pen.Dispose();
         }
 
         private void drawJudge(Graphics graph, RectangleF rect, float firstAmp, float firstT, float interval, int sampleLength)
@@ -756,6 +760,7 @@ namespace FenmeTia.sdtWave
             {
                 graph.DrawLine(pen, xPixT + x, y, xPixT + x, h + y);
             }
+            pen.Dispose();
         }
 
         private void drawZeroLineAndJudgeLiminalVal(Graphics graph, RectangleF rect, float judgeLiminalVal)
@@ -785,6 +790,7 @@ namespace FenmeTia.sdtWave
             graph.DrawLine(greenPen, x, h / 2f + ampValPix, w + x, h / 2f + ampValPix + y);
             greenPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             graph.DrawLine(greenPen, x, y + h / 2f, w + x, h / 2f + y);
+            greenPen.Dispose();
         }
 
         private void drawInfo(Graphics graph, RectangleF rect)
@@ -815,6 +821,9 @@ namespace FenmeTia.sdtWave
                     g.DrawString(string.Format("H:{0:f2} m\nG:{1:f0} dB", _eAnaInfo.High * 0.001, ConstantVal.GainList[(int)(_eAnaInfo.Gain - 1)]), fTxtFont, db, rt, sf);
                 }
             }
+            fTxtFont.Dispose();
+            sf.Dispose();
+            db.Dispose();
         }
 
         private void drawVScale(Graphics graph, RectangleF rect, float interval, int sampleLength)

@@ -243,12 +243,13 @@ namespace SoltaBex.sdtForm
             float endDepth = _ctrlData.data.Last().depth * 1000;
             int perY = 5;
             float depthJianGe = 0;
-            // Major tick interval in millimetres. Below 10 m it is a tenth of the depth, e.g. 4500
-            // mm gives 450. At 10 m and above, a tenth is rounded down to whole metres, e.g. 23400
+            // Major tick interval in millimetres. Below 10 m it is a tenth of the depth rounded up
+            // to a multiple of perY, so the minor interval is whole, e.g. 4500 mm gives 450 and
+            // 4321 mm 435. At 10 m and above, a tenth is rounded down to whole metres, e.g. 23400
             // mm gives 2.34, then 2, then 2000.
             if (endDepth < 10000)
             {
-                depthJianGe = endDepth / 10f; //1m
+                depthJianGe = (float)Math.Ceiling(endDepth / 10f / perY) * perY; //1m
             }
             else
             {
@@ -889,6 +890,13 @@ namespace SoltaBex.sdtForm
 
         protected override void Dispose(bool disposing)
         {
+            // The static Idle event would otherwise keep rendering this control after it is gone.
+            Application.Idle -= Application_Idle;
+            if (disposing)
+            {
+                _qfont?.Dispose();
+                _qdraw?.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
