@@ -116,16 +116,39 @@ namespace FenmeTia.Tests
             using (var answers = new ModalAnswers())
             LogIn("DEV001", frm =>
             {
-                C<CheckBox>(frm, "cbxSelectAll").Checked = true;
-                answers.Files.Enqueue(folder);
-                C<Button>(frm, "btnLoadFile").PerformClick();
-                for (var i = 0; i < 100 && frm.Loading; i++)
+                // Downloads the checked files into the folder and waits for the batch and its last reports.
+                void Download()
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
+                    answers.Files.Enqueue(folder);
+                    C<Button>(frm, "btnLoadFile").PerformClick();
+                    for (var i = 0; i < 100 && (frm.Loading || i < 20); i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                    Assert.False(frm.Loading);
                 }
-                Assert.False(frm.Loading);
+
+                C<CheckBox>(frm, "cbxSelectAll").Checked = true;
+                Download();
                 Assert.Equal("2/2", C<Label>(frm, "lblSuccesCount").Text);
+
+                // A batch in which one file fails, then another batch into the same folder: it
+                // counts only its own file and overwrites what was there.
+                var server = Path.Combine(_cloud.Root, "DEV001", "工程A", "ZK-2.SDS");
+                File.Move(server, server + ".away");
+                try
+                {
+                    Download();
+                }
+                finally
+                {
+                    File.Move(server + ".away", server);
+                }
+                C<CheckBox>(frm, "cbxSelectAll").Checked = false;
+                C<ListView>(frm, "lvFileList").Items.Cast<ListViewItem>().Single(i => i.Text == "ZK-2.SDS").Checked = true;
+                Download();
+                Assert.Equal("1/1", C<Label>(frm, "lblSuccesCount").Text);
             });
             foreach (var name in new[] { "ZK-1.SDT", "ZK-2.SDS" })
             {

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using FenmeTia;
+using FenmeTia.Algorithm;
 using Xunit;
 
 namespace FenmeTia.Tests
@@ -68,6 +71,11 @@ namespace FenmeTia.Tests
             var other = Path.Combine(SdtFiles.NewDir(), "ZK-2.SDT");
             Assert.True(ctrl.SaveFile(other));
             AssertSameData(reread.SdtData.SdtFileData, new CSDTController(other));
+
+            // The extension's case does not matter.
+            var lower = Path.Combine(SdtFiles.NewDir(), "ZK-3.sdt");
+            Assert.True(ctrl.SaveFile(lower));
+            Assert.True(File.Exists(lower));
         }
 
         [Fact]
@@ -83,6 +91,29 @@ namespace FenmeTia.Tests
                     Assert.True(pt.FirstAmpIndex > pt.FirstTimeIndex && pt.FirstAmpIndex < pt.FirstTimeIndex + 10);
                     Assert.Equal(pt.Delay + pt.FirstTimeIndex * pt.SampleInterval, pt.FirstTime, 2);
                 }
+        }
+
+        [Fact]
+        public void PickersGiveATimeForWavesThatRingToTheEndOrStartLoud()
+        {
+            var ctrl = new CSDTController(SdtFiles.Write(".SDS"));
+            ctrl.CurSectNo = 1;
+            ctrl.SelectDepths.Clear();
+            ctrl.SelectDepths.Add(0.4f);
+            var pt = ctrl.ListSectData[1].Points[3];
+
+            // Silent, then peaks every 20 samples, each 10% above the last, up to the last sample:
+            // the first arrival is the last peak, since none jumps by more than 60%.
+            pt.Data.Clear();
+            pt.Data.AddRange(Enumerable.Range(0, SdtFiles.Length).Select(i => i < 150 ? 0f : (float)(10 * Math.Pow(1.1, (i - 150) / 20.0) * Math.Sin((i - 150) * Math.PI / 10))));
+            ctrl.JudgeWave(10);
+            Assert.Equal(395, pt.FirstAmpIndex);
+
+            // Loud from the first sample, with the highest peak at 100: no quiet window at all.
+            pt.Data.Clear();
+            pt.Data.AddRange(Enumerable.Range(0, SdtFiles.Length).Select(i => i == 100 ? 80f : (float)(50 * Math.Sin(i * Math.PI / 10))));
+            ctrl.JudgeWave(30);
+            Assert.Equal(205, pt.FirstAmpIndex);
         }
 
         [Fact]
@@ -116,6 +147,42 @@ namespace FenmeTia.Tests
             // With both stacks used up, further calls change nothing.
             ctrl.RedoOperate();
             Assert.Equal(judged, ctrl.ListSectData[0].Points[0].FirstTimeIndex);
+
+            // A new edit after an undo leaves nothing to redo.
+            ctrl.UndoOperate();
+            ctrl.SaveOperate();
+            ctrl.SetFirstTime(0, 0, ctrl.ListSectData[0].Points[0].Delay + 30 * SdtFiles.Interval);
+            ctrl.RedoOperate();
+            Assert.Equal(30, ctrl.ListSectData[0].Points[0].FirstTimeIndex);
+        }
+
+        [Fact]
+        public void PasteGoesToTheEndItsDepthBelongsToAndDeleteOfNoPointChangesNothing()
+        {
+            // Points kept deepest first, as the depth shifts of insert and delete expect.
+            var data = SdtFiles.Build();
+            foreach (var sect in data.SectData)
+                sect.Points.Reverse();
+            var path = Path.Combine(SdtFiles.NewDir(), "ZK-1.SDS");
+            data.SaveFile(path);
+            var ctrl = new CSDTController(path);
+            var points = ctrl.ListSectData[0].Points;
+
+            ctrl.CopyOperate(0, new List<float> { 500 });
+            ctrl.PastePointData(0, 50, 1);
+            Assert.Equal(new[] { 1000f, 50f }, new[] { points.First().SourDepth, points.Last().SourDepth });
+            ctrl.PastePointData(0, 1100, 1);
+            Assert.Equal(new[] { 1100f, 50f }, new[] { points.First().SourDepth, points.Last().SourDepth });
+            Assert.Equal(12, points.Count);
+
+            var depths = points.Select(p => p.SourDepth).ToArray();
+            var hole = ctrl.PrjCfg.JobInfo.HoleDepth;
+            ctrl.DeletePointData(0, new List<float> { 250 });
+            Assert.Equal(depths, points.Select(p => p.SourDepth));
+            Assert.Equal(hole, ctrl.PrjCfg.JobInfo.HoleDepth);
+            ctrl.DeletePointData(0, new List<float> { 300 });
+            Assert.Equal(11, points.Count);
+            Assert.Equal(hole - 0.1f, ctrl.PrjCfg.JobInfo.HoleDepth, 4);
         }
 
         [Fact]
@@ -130,6 +197,36 @@ namespace FenmeTia.Tests
             var next = new CSDTController(path);
             Assert.Equal(12, next.UIParam.FJudgeLiminalVal);
             Assert.Equal(2, next.UIParam.ViewType);
+        }
+
+        [Fact]
+        public void LocalSettingsHoldingTypesOutsideTheSettingsAreSetAsideForTheDefaults()
+        {
+            var path = SdtFiles.Write(".SDS");
+            var file = Path.Combine(Path.GetDirectoryName(path), "sdt.cfg");
+            var cfg = new CSDTLocalCfg();
+            cfg.UIParam.FJudgeLiminalVal = 12;
+            cfg.LockedParam.Tester.Item = "张三";
+            cfg.LockedParam.TestDate.Item = new DateTime(2024, 5, 6);
+            using (var fs = File.Create(file))
+                new BinaryFormatter().Serialize(fs, cfg);
+            var ctrl = new CSDTController(path);
+            Assert.Equal(12, ctrl.UIParam.FJudgeLiminalVal);
+            Assert.Equal("张三", ctrl.LockedParam.Tester.Item);
+            Assert.Equal(new DateTime(2024, 5, 6), ctrl.LockedParam.TestDate.Item);
+
+            cfg.LockedParam.Tester.Item = new List<string> { "张三" };
+            using (var fs = File.Create(file))
+                new BinaryFormatter().Serialize(fs, cfg);
+            Assert.Equal(5, new CSDTController(path).UIParam.FJudgeLiminalVal);
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void FileNamesSortByTheirNumbersAndWhatFollows()
+        {
+            Assert.Equal(new[] { 1, 0 }, CSDTAlgorithm.stringSort(new[] { "ZK1b.SDT", "ZK1a.SDT" }));
+            Assert.Equal(new[] { 1, 2, 0 }, CSDTAlgorithm.stringSort(new[] { "ZK10.SDT", "ZK2.SDT", "ZK9.SDT" }));
         }
 
         [Fact]

@@ -94,8 +94,11 @@ namespace FenmeTia.Tests
             object obj = ctrl;
             var frm = new PRINEVEXFrmTimeAmend(ref obj);
             Assert.Equal(DialogResult.OK, Ok(frm, () => C<System.Collections.Generic.List<TextBox>>(frm, "_amends")[0].Text = "10"));
+            // The reference values already follow the shifted waves.
+            var standard = ctrl.ListSectData[0].StandardJudge.StandradR;
             // What the main window does after OK.
             ctrl.SdtData.CalAllStandard();
+            Assert.Equal(standard, ctrl.ListSectData[0].StandardJudge.StandradR);
             ctrl.JudgeWave(2);
 
             Assert.Equal(10f, ctrl.TimeAmend[0]);

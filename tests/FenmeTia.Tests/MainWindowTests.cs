@@ -157,6 +157,53 @@ namespace FenmeTia.Tests
         }
 
         [Fact]
+        public void AFileThatFailsToOpenLeavesTheToolsMenuAndTheKeysWithNothingToDo()
+        {
+            var bad = Path.Combine(SdtFiles.NewDir(), "bad.SDS");
+            File.WriteAllText(bad, "<?xml version=\"1.0\" encoding=\"utf-8\"?><other><sects/></other>");
+            using (var answers = new ModalAnswers())
+            Run(SdtFiles.Write(".SDS"), main =>
+            {
+                answers.Files.Enqueue(bad);
+                Click(main, "tsmOpen");
+                Assert.Null(main.Ctrller);
+                Assert.StartsWith("文件打开异常", answers.Messages.Single());
+
+                var tools = C<ToolStripMenuItem>(main, "tsmTools");
+                tools.ShowDropDown();
+                Assert.All(tools.DropDownItems.OfType<ToolStripMenuItem>(), i => Assert.False(i.Enabled));
+                tools.HideDropDown();
+                main.ActiveControl = C<Control>(main, "sdtMultiWavesView");
+                typeof(PRINEVEXMain).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(main, new object[] { new Message(), Keys.Down });
+                Assert.Null(main.Ctrller);
+            });
+        }
+
+        [Fact]
+        public void AProjectWhoseFolderIsGoneIsDroppedFromTheProjectList()
+        {
+            var a = Project();
+            var b = Project();
+            using (var answers = new ModalAnswers())
+            Run(Path.Combine(a, "ZK-2.SDT"), main =>
+            {
+                answers.Files.Enqueue(Path.Combine(b, "ZK-2.SDT"));
+                Click(main, "tsmOpen");
+                var projects = C<ComboBox>(main, "cmbPrjList");
+                Assert.Equal(new[] { Path.GetFileName(a), Path.GetFileName(b) }, projects.Items.Cast<object>().Select(o => o.ToString()));
+                projects.SelectedIndex = 0;
+                Assert.Equal(new[] { "ZK-1.SDS", "ZK-1.SDT", "ZK-2.SDT" }, Listed(main).OrderBy(n => n));
+
+                projects.SelectedIndex = 1;
+                Directory.Delete(a, true);
+                projects.SelectedIndex = 0;
+                Assert.Equal("工程路径不存在！", answers.Messages.Single());
+                Assert.Equal(new[] { Path.GetFileName(b) }, projects.Items.Cast<object>().Select(o => o.ToString()));
+            });
+        }
+
+        [Fact]
         public void AutoJudgeThenUndoAndRedoFromTheToolbar()
         {
             Run(SdtFiles.Write(".SDS"), main =>

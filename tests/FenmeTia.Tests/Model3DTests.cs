@@ -14,7 +14,7 @@ namespace FenmeTia.Tests
 {
     public class Model3DTests
     {
-        /// <summary>The model's light blue wall: where it lies on the screen, as left, right, count.</summary>
+        /// <summary>The model's light blue wall: where it lies on the screen, as left, right, count, top, bottom.</summary>
         private static int[] ModelOnScreen()
         {
             var screen = Screen.PrimaryScreen.Bounds;
@@ -22,7 +22,7 @@ namespace FenmeTia.Tests
             {
                 using (var g = Graphics.FromImage(bmp))
                     g.CopyFromScreen(0, 0, 0, 0, screen.Size);
-                int left = int.MaxValue, right = -1, count = 0;
+                int left = int.MaxValue, right = -1, count = 0, top = int.MaxValue, bottom = -1;
                 for (var x = 0; x < bmp.Width; x += 2)
                     for (var y = 0; y < bmp.Height; y += 2)
                     {
@@ -31,10 +31,12 @@ namespace FenmeTia.Tests
                         {
                             left = Math.Min(left, x);
                             right = Math.Max(right, x);
+                            top = Math.Min(top, y);
+                            bottom = Math.Max(bottom, y);
                             count++;
                         }
                     }
-                return new[] { left, right, count };
+                return new[] { left, right, count, top, bottom };
             }
         }
 
@@ -79,11 +81,14 @@ namespace FenmeTia.Tests
             }
         }
 
-        [Fact]
-        public void SoltaBexDrawsTheModelAndTheWheelZoomsAndDragRotates()
+        /// <summary>
+        /// Runs body while SoltaBex shows a model of 40 points step metres apart, once its wall is
+        /// drawn; body gets the process and where the wall lies.
+        /// </summary>
+        private static void WithSolta(double step, Action<Process, int[]> body)
         {
             var file = Path.Combine(SdtFiles.NewDir(), "ZK-1_0.txt");
-            File.WriteAllLines(file, Enumerable.Range(1, 40).Select(i => $"{i},{i * 0.1:F2},{450 + i},{460},{430},{455 - i},"));
+            File.WriteAllLines(file, Enumerable.Range(1, 40).Select(i => $"{i},{i * step:F3},{450 + i},{460},{430},{455 - i},"));
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SoltaBex.exe");
             using (var solta = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" \"{file}\"") { UseShellExecute = false }))
                 try
@@ -95,23 +100,61 @@ namespace FenmeTia.Tests
                         drawn = ModelOnScreen();
                     }
                     Assert.InRange(drawn[2], 1000, int.MaxValue);
-
-                    var middle = (drawn[0] + drawn[1]) / 2;
-                    Xdotool($"mousemove {middle} 400");
-                    for (var i = 0; i < 10; i++)
-                        Xdotool("click 5");
-                    var zoomed = ModelOnScreen();
-                    Assert.InRange(zoomed[1] - zoomed[0], 1, (drawn[1] - drawn[0]) * 3 / 4);
-
-                    Xdotool($"mousemove {middle} 400 mousedown 1 mousemove {middle + 40} 400 mousemove {middle + 80} 400 mousemove {middle + 120} 400 mouseup 1");
-                    var turned = ModelOnScreen();
-                    Assert.NotEqual(zoomed, turned);
-                    Assert.False(solta.HasExited);
+                    body(solta, drawn);
                 }
                 finally
                 {
                     solta.Kill();
                 }
+        }
+
+        [Fact]
+        public void SoltaBexDrawsTheModelAndTheWheelZoomsAndDragRotates()
+        {
+            WithSolta(0.1, (solta, drawn) =>
+            {
+                var middle = (drawn[0] + drawn[1]) / 2;
+                Xdotool($"mousemove {middle} 400");
+                for (var i = 0; i < 10; i++)
+                    Xdotool("click 5");
+                var zoomed = ModelOnScreen();
+                Assert.InRange(zoomed[1] - zoomed[0], 1, (drawn[1] - drawn[0]) * 3 / 4);
+
+                Xdotool($"mousemove {middle} 400 mousedown 1 mousemove {middle + 40} 400 mousemove {middle + 80} 400 mousemove {middle + 120} 400 mouseup 1");
+                var turned = ModelOnScreen();
+                Assert.NotEqual(zoomed, turned);
+                Assert.False(solta.HasExited);
+            });
+        }
+
+        /// <summary>Dark pixels left of SoltaBex's model, where its depth ruler stands.</summary>
+        private static int RulerInk(double step)
+        {
+            var ink = 0;
+            WithSolta(step, (solta, drawn) =>
+            {
+                Thread.Sleep(500);
+                var screen = Screen.PrimaryScreen.Bounds;
+                using (var bmp = new Bitmap(screen.Width, screen.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp))
+                        g.CopyFromScreen(0, 0, 0, 0, screen.Size);
+                    for (var x = Math.Max(0, drawn[0] - 200); x < drawn[0] - 40; x++)
+                        for (var y = drawn[3] - 20; y < drawn[4] + 20; y++)
+                            if (Views.Dark(bmp.GetPixel(x, y)))
+                                ink++;
+                }
+            });
+            return ink;
+        }
+
+        [Fact]
+        public void SoltaBexRulesADepthThatIsNotARoundNumberAsOneThatIs()
+        {
+            var round = RulerInk(0.1);
+            Assert.InRange(round, 300, int.MaxValue);
+            // 4.321 m: ticks and labels down the ruler as for 4 m, not the zero mark alone.
+            Assert.InRange(RulerInk(0.108025), round * 3 / 4, round * 4 / 3);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using FenmeTia.sdtForm;
+using FenmeTia.sdtReport;
 using Xunit;
 
 namespace FenmeTia.Tests
@@ -44,7 +45,7 @@ namespace FenmeTia.Tests
         [Fact]
         public void PrintPreviewShowsAnA4PagePerViewWithTitleHeaderAndPageNumber()
         {
-            PreviewPageInfo[] pages = null;
+            PreviewPageInfo[] pages = null, printedAfterWheel = null;
             using (var answers = new ModalAnswers())
             using (var frm = PrintSetup(SdtFiles.Write(".SDS")))
             {
@@ -55,12 +56,23 @@ namespace FenmeTia.Tests
                     doc.PrintController = controller;
                     doc.Print();
                     pages = controller.GetPreviewPageInfo();
+                    // Turning the preview's pages with the wheel, then printing from the preview,
+                    // still prints from the first page.
+                    typeof(Control).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(((PrintPreviewDialog)preview).PrintPreviewControl, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120) });
+                    Assert.Equal(1, ((PrintPreviewDialog)preview).PrintPreviewControl.StartPage);
+                    controller = new PreviewPrintController();
+                    doc.PrintController = controller;
+                    doc.Print();
+                    printedAfterWheel = controller.GetPreviewPageInfo();
                     preview.Close();
                 });
                 frm.PrintFunc(false);
                 Assert.Empty(answers.Messages);
             }
             Assert.Equal(3, pages.Length);
+            Assert.Equal(3, printedAfterWheel.Length);
+            Assert.Equal(DarkIn((Bitmap)pages[0].Image, new Rectangle(0, 0, 794, 1123)), DarkIn((Bitmap)printedAfterWheel[0].Image, new Rectangle(0, 0, 794, 1123)));
             foreach (var page in pages.Select(p => (Bitmap)p.Image))
             {
                 Assert.Equal(new Size(794, 1123), page.Size);
@@ -101,8 +113,8 @@ namespace FenmeTia.Tests
         {
             var dir = SdtFiles.NewDir();
             using (var answers = new ModalAnswers())
-            // 120 points, 12 m: wave list at 5 m a page, grey image at 10 m, table at 40 rows.
-            using (var frm = PrintSetup(SdtFiles.Write(".SDS", points: 120), 1, 2))
+            // 119 points, 11.9 m: wave list at 5 m a page, grey image at 10 m, table at 38 rows.
+            using (var frm = PrintSetup(SdtFiles.Write(".SDS", points: 119), 1, 2))
             {
                 answers.Files.Enqueue(Path.Combine(dir, "zk1.bmp"));
                 Assert.True(frm.ExportPicMode());
@@ -119,6 +131,27 @@ namespace FenmeTia.Tests
             {
                 Assert.Equal(new Size(794, 1123), page.Size);
                 Assert.Equal("BM", File.ReadAllText(Path.Combine(dir, names[0])).Substring(0, 2));
+            }
+        }
+
+        private static string[] Pages(string dir) =>
+            Directory.GetFiles(dir).OrderBy(n => int.Parse(n.Split('-').Last().Split('.')[0])).ToArray();
+
+        [Fact]
+        public void OneReportExportsTheSamePicturesAgain()
+        {
+            using (var answers = new ModalAnswers())
+            using (var frm = PrintSetup(SdtFiles.Write(".SDS", points: 119), 1, 2))
+            {
+                answers.Files.Enqueue(Path.Combine(SdtFiles.NewDir(), "zk1.bmp"));
+                Assert.True(frm.ExportPicMode());
+                var report = new CSDTReport(Views.Get<CReportLayoutArgs>(frm, "_layoutArgs"), frm.Ctrller);
+                var first = SdtFiles.NewDir();
+                var second = SdtFiles.NewDir();
+                Assert.True(report.ExportPicMode1(Path.Combine(first, "zk1")));
+                Assert.True(report.ExportPicMode1(Path.Combine(second, "zk1")));
+                Assert.NotEmpty(Pages(first));
+                Assert.Equal(Pages(first).Select(File.ReadAllBytes), Pages(second).Select(File.ReadAllBytes));
             }
         }
     }

@@ -41,6 +41,17 @@ namespace FenmeTia.Tests
                     input.AcceptButton.PerformClick();
                 });
                 C<Button>(frm, "btnNewTabHead").PerformClick();
+                var heads = C<ComboBox>(frm, "cbTableHeadName").Items.Count;
+                // A name that is there already selects that head instead of adding another.
+                C<ComboBox>(frm, "cbTableHeadName").SelectedIndex = 0;
+                answers.Forms.Enqueue(input =>
+                {
+                    input.Controls.OfType<TextBox>().First().Text = "我的表头";
+                    input.AcceptButton.PerformClick();
+                });
+                C<Button>(frm, "btnNewTabHead").PerformClick();
+                Assert.Equal(heads, C<ComboBox>(frm, "cbTableHeadName").Items.Count);
+                Assert.Equal("我的表头", C<ComboBox>(frm, "cbTableHeadName").Text);
                 C<TextBox>(frm, "txtField11").Text = "孔号";
                 C<Button>(frm, "btnOk").PerformClick();
                 Assert.Equal(DialogResult.OK, frm.DialogResult);
