@@ -120,7 +120,7 @@ namespace FenmeTia.Tests
                 Assert.True(frm.ExportPicMode());
                 Assert.Equal(new[] { "导出图片成功" }, answers.Messages);
             }
-            var names = Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => int.Parse(n.Split('-').Last().Split('.')[0])).ToArray();
+            var names = Pages(dir).Select(Path.GetFileName).ToArray();
             Assert.Equal(new[]
             {
                 "zk1波列图 - 1.bmp", "zk1波列图 - 2.bmp", "zk1波列图 - 3.bmp",
