@@ -686,7 +686,7 @@ namespace FenmeTia
             this.cbxFileTypeSDS.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbxFileTypeSDS.Name = "cbxFileTypeSDS";
             this.cbxFileTypeSDS.UseVisualStyleBackColor = true;
-            this.cbxFileTypeSDS.CheckedChanged += new System.EventHandler(this.cmbPrjList_Sele);
+            this.cbxFileTypeSDS.CheckedChanged += new System.EventHandler(this.cbxFileType_CheckedChanged);
             // 
             // cbxFileTypeSDT
             // 
@@ -695,7 +695,7 @@ namespace FenmeTia
             this.cbxFileTypeSDT.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbxFileTypeSDT.Name = "cbxFileTypeSDT";
             this.cbxFileTypeSDT.UseVisualStyleBackColor = true;
-            this.cbxFileTypeSDT.CheckedChanged += new System.EventHandler(this.cmbPrjList_Sele);
+            this.cbxFileTypeSDT.CheckedChanged += new System.EventHandler(this.cbxFileType_CheckedChanged);
             // 
             // lbAnaCnt
             // 

@@ -713,7 +713,7 @@ namespace FenmeTia
             loadPileFiles(strPath);
         }
 
-        private void cmbPrjList_Sele(object sender, EventArgs e)
+        private void cbxFileType_CheckedChanged(object sender, EventArgs e)
         {
             cmbPrjList_SelectedIndexChanged(sender, e);
         }

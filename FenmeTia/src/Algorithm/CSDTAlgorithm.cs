@@ -35,12 +35,12 @@ namespace FenmeTia.Algorithm
             }
             // Sliding-window length for the local variance; the variance list gets maxIndex - 14 +
             // 1 entries, one per window start before the peak.
-            int defecation = 14; // 窗口大小
+            int windows = 14; // 窗口大小
 
             List<float> var = new List<float>();
-            for (int i = 0; i <= maxIndex - defecation; i++)
+            for (int i = 0; i <= maxIndex - windows; i++)
             {
-                List<float> deValue = dataArr.GetRange(i, defecation);
+                List<float> deValue = dataArr.GetRange(i, windows);
                 float varGet = CSDTAlgorithm.var(deValue.ToArray());
                 var.Add(varGet);
             }

@@ -10,7 +10,7 @@ using FenmeTia.Algorithm;
 namespace FenmeTia.sdtWave
 {
     public delegate void MouseMoveEventHandler(object sender, MouseMoveEventArgs e);
-    public delegate void DrawGayResultEventHandler(int result);
+    public delegate void DrawGreyResultEventHandler(int result);
 
     /// <summary>
     /// 单个剖面的灰度影像图：纵向为深度，横向为到孔中心的距离(与孔壁曲线同一比例，X、Y剖面镜像)，
@@ -25,7 +25,7 @@ namespace FenmeTia.sdtWave
 
         public event MouseMoveEventHandler MouseMoveEvent;
         public event MouseClickEventHandler MouseClickEvent;
-        public event DrawGayResultEventHandler DrawGayResultEvent;
+        public event DrawGreyResultEventHandler DrawGreyResultEvent;
 
         private Bitmap _image;
         private readonly AnaInfo _eAnaInfo = new AnaInfo();
@@ -67,7 +67,7 @@ namespace FenmeTia.sdtWave
             _image = DrawGrey(ImageRect.Width, ImageRect.Height);
             setAnaInfo();
             Invalidate();
-            DrawGayResultEvent?.Invoke(0);
+            DrawGreyResultEvent?.Invoke(0);
         }
 
         private Bitmap DrawGrey(int w, int h)

@@ -47,7 +47,7 @@ namespace FenmeTia.sdtWave
     /// <param name="ctrl"></param>
     public void Init( ref object ctrl )
     {
-      // The indicator stays up until SDTMultiImageMapView_DrawGayResult has counted one report per
+      // The indicator stays up until SDTMultiImageMapView_DrawGreyResult has counted one report per
       // map.
       LoadingCircular.Instance.ShowLoadingCirule();
 
@@ -67,7 +67,7 @@ namespace FenmeTia.sdtWave
       foreach ( var old in _imageMaplist ) {
         old.MouseMoveEvent -= SDTMultiImageMapView_MouseMove;
         old.MouseClickEvent -= SDTMultiImageMapView_MouseClick;
-        old.DrawGayResultEvent -= SDTMultiImageMapView_DrawGayResult;
+        old.DrawGreyResultEvent -= SDTMultiImageMapView_DrawGreyResult;
         old.Dispose();
       }
       _imageMaplist.Clear();
@@ -200,7 +200,7 @@ namespace FenmeTia.sdtWave
         MouseClickEvent( this, new MouseClickEventArgs( e.EvtInfo ) );
     }
 
-    private void SDTMultiImageMapView_DrawGayResult( int result )
+    private void SDTMultiImageMapView_DrawGreyResult( int result )
     {
       if ( !_isLoadFinished )
       {
@@ -220,7 +220,7 @@ namespace FenmeTia.sdtWave
       for ( var i = 0; i < _sectCount; ++i ) {
         _imageMaplist[i].MouseMoveEvent += SDTMultiImageMapView_MouseMove;
         _imageMaplist[i].MouseClickEvent += SDTMultiImageMapView_MouseClick;
-        _imageMaplist[i].DrawGayResultEvent += SDTMultiImageMapView_DrawGayResult;
+        _imageMaplist[i].DrawGreyResultEvent += SDTMultiImageMapView_DrawGreyResult;
       }
 
       ResizeEvent += FormResizeEvent;
