@@ -1642,7 +1642,7 @@ namespace FenmeTia
                 return 0;
             int gap = (int)Gap;
             int rdepth = (int)Math.Round(ptList[0].SourDepth);
-            float delt = 1.0f * ((int)rdepth % gap) / 1000;
+            float delt = 1.0f * (rdepth % gap) / 1000;
             return delt;
         }
 		/// <summary>

@@ -300,7 +300,7 @@ namespace FenmeTia
         private void openRecentFile_Click(object sender, EventArgs e)
         {
             string rncentFile = "";
-            ToolStripMenuItem clickedItem = (ToolStripMenuItem)sender as ToolStripMenuItem;
+            ToolStripMenuItem clickedItem = (ToolStripMenuItem)sender;
             rncentFile = clickedItem.Text;
             foreach (string filePath in _openFileList)
             {
@@ -760,7 +760,7 @@ namespace FenmeTia
                 
                 ListViewItem item = new ListViewItem(FInfo.Name, img);
                 item.Tag = FInfo.FullName;
-                item.SubItems.Add(FInfo.CreationTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                item.SubItems.Add(FInfo.CreationTime.ToString(ConstantVal.TimeLong));
                 lvPileList.Items.Add(item);
                 Application.DoEvents();
             }
@@ -1278,7 +1278,7 @@ namespace FenmeTia
                 string sPath = Application.StartupPath;
                 string sSurverVerListFile = sPath + "\\" + "ver_analyse.json";
 
-                ServiceAPI.DownloadFile(CSDTGlobal.Setting("VersionFileUrl", @"http://tms.vendor.example/tms_jc/public/sdt/analysis/ver_analyse.json"), sSurverVerListFile, (ProgressBar)null, (Label)null);//获得服务器上的版本号文件。
+                ServiceAPI.DownloadFile(CSDTGlobal.Setting("VersionFileUrl", @"http://tms.vendor.example/tms_jc/public/sdt/analysis/ver_analyse.json"), sSurverVerListFile, null, null);//获得服务器上的版本号文件。
                 if (!File.Exists(sSurverVerListFile))
                 {
                     MessageBox.Show("检查更新失败, 请确认网络是否正常!");//检查更新失败!

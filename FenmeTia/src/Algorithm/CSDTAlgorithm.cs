@@ -448,11 +448,11 @@ namespace FenmeTia.Algorithm
             // an end sample instead of throwing.
             wAmplitude = Math.Max(0, wAmplitude);
             wAmplitude = Math.Min(wAmplitude, points[pointIndex].Data.Count - 1);
-            float amp = (float)points[pointIndex].Data[wAmplitude];
+            float amp = points[pointIndex].Data[wAmplitude];
             // Converts a raw sample to an amplitude scaled by 2000 / MaxPointVal and divided by
             // gain. With MaxPointVal 4096, gain 1 and raw 2048 this gives 1000. A zero gain gives
             // infinity.
-            float dAmplitude = ((float)2.0 * amp * 1000 / (float)SDTConstant.MaxPointVal / (float)gain);	//MaxPointVal - 4096
+            float dAmplitude = 2.0f * amp * 1000 / SDTConstant.MaxPointVal / gain;	//MaxPointVal - 4096
             return dAmplitude;
         }
 
@@ -468,8 +468,8 @@ namespace FenmeTia.Algorithm
                 || points[pointIndex].Data.Count <= dataIndex || dataIndex < 0)
                 return 0;
             float gain = points[pointIndex].Gain;
-            float amp = (float)points[pointIndex].Data[dataIndex];
-            float dAmplitude = (float)2.0 * amp * 1000 / (float)SDTConstant.MaxPointVal / gain;	//MaxPointVal - 4096
+            float amp = points[pointIndex].Data[dataIndex];
+            float dAmplitude = 2.0f * amp * 1000 / SDTConstant.MaxPointVal / gain;	//MaxPointVal - 4096
             return dAmplitude;
         }
 
@@ -488,7 +488,7 @@ namespace FenmeTia.Algorithm
             if (Math.Abs(dAmplitude) < 0.00001)
                 dAmplitude = 0;
             else
-                dAmplitude = (double)20.0 * Math.Log(Math.Abs(dAmplitude / SDTConstant.A0dB)) / Math.Log(10);
+                dAmplitude = 20.0 * Math.Log(Math.Abs(dAmplitude / SDTConstant.A0dB)) / Math.Log(10);
             return (float)dAmplitude;
         }
 
@@ -504,7 +504,7 @@ namespace FenmeTia.Algorithm
             if (Math.Abs(dAmplitude) < 0.00001)
                 dAmplitude = 0;
             else
-                dAmplitude = (double)20.0 * Math.Log(Math.Abs(dAmplitude / SDTConstant.A0dB)) / Math.Log(10);
+                dAmplitude = 20.0 * Math.Log(Math.Abs(dAmplitude / SDTConstant.A0dB)) / Math.Log(10);
             return (float)dAmplitude;
         }
         #endregion
@@ -614,7 +614,6 @@ namespace FenmeTia.Algorithm
         {
             int I, J, K, L, M, P, LE, LE1, IP;
             double UR, UI, WR, WI, TR, TI;
-            const double PI = 3.1415926535897932384626433832795;
             P = Convert.ToInt32(Math.Pow(2, N));
             //常规安全判断
             if ((xinIm.Count < P) || (xinRe.Count < P))
@@ -626,8 +625,8 @@ namespace FenmeTia.Algorithm
                 LE1 = LE / 2;
                 UR = 1;
                 UI = 0;
-                WR = Math.Cos(PI / (LE1));
-                WI = -Math.Sin(PI / (LE1));
+                WR = Math.Cos(Math.PI / (LE1));
+                WI = -Math.Sin(Math.PI / (LE1));
                 for (J = 0; J < LE1; J++)
                 {
                     for (I = J; I < P; I = I + LE)
@@ -697,7 +696,7 @@ namespace FenmeTia.Algorithm
             // decimated count, e.g. 1024 points with refineIndex 2 gives sum * 2 / 1024 = sum /
             // 512.
             meanValue *= refineIndex;
-            meanValue /= (float)nCount;
+            meanValue /= nCount;
             if (refineIndex > 1)
             {
                 for (i = nCount / refineIndex; i < nCount; ++i)

@@ -426,7 +426,7 @@ namespace FenmeTia.sdtReport
             RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
             Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
             imgGraph.ReleaseHdc();
-            Graphics emfGraph = Graphics.FromImage((Image)metafile);
+            Graphics emfGraph = Graphics.FromImage(metafile);
             emfGraph.Clear(Color.White);
 
             emfGraph.PageUnit = GraphicsUnit.Pixel;
@@ -481,7 +481,7 @@ namespace FenmeTia.sdtReport
                 RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
                 Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
                 imgGraph.ReleaseHdc();
-                Graphics emfGraph = Graphics.FromImage((Image)metafile);
+                Graphics emfGraph = Graphics.FromImage(metafile);
                 emfGraph.Clear(Color.White);
 
                 emfGraph.PageUnit = GraphicsUnit.Pixel;
@@ -538,7 +538,7 @@ namespace FenmeTia.sdtReport
             RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX - 1, _drawRect.Height / PrimaryScreen.ScaleY - 1);
             Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
             imgGraph.ReleaseHdc();
-            Graphics emfGraph = Graphics.FromImage((Image)metafile);
+            Graphics emfGraph = Graphics.FromImage(metafile);
             emfGraph.Clear(Color.White);
 
             emfGraph.PageUnit = GraphicsUnit.Pixel;
@@ -1426,7 +1426,7 @@ namespace FenmeTia.sdtReport
                 RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
                 Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
                 imgGraph.ReleaseHdc();
-                Graphics emfGraph = Graphics.FromImage((Image)metafile);
+                Graphics emfGraph = Graphics.FromImage(metafile);
                 emfGraph.Clear(Color.White);
 
                 emfGraph.PageUnit = GraphicsUnit.Pixel;
@@ -1503,7 +1503,7 @@ namespace FenmeTia.sdtReport
                 RectangleF rec = new RectangleF(0, 0, _drawRect.Width / PrimaryScreen.ScaleX, _drawRect.Height / PrimaryScreen.ScaleY);
                 Metafile metafile = new Metafile(emfFileName, imgGraph.GetHdc(), rec, MetafileFrameUnit.Pixel);
                 imgGraph.ReleaseHdc();
-                Graphics emfGraph = Graphics.FromImage((Image)metafile);
+                Graphics emfGraph = Graphics.FromImage(metafile);
                 emfGraph.Clear(Color.White);
 
                 emfGraph.PageUnit = GraphicsUnit.Pixel;
@@ -2435,7 +2435,7 @@ namespace FenmeTia.sdtReport
             // consecutive pages shares one set of sections and steps down in depth, so the section
             // offset only advances once per group. For example, with 2 slices and 4 sections per
             // page, page indexes 0 and 1 start at section 0, and 2 and 3 start at section 4.
-            int sectCnt = (int)(_curAnaViewIndex / eachSecDivideCount) * eachPageCount;
+            int sectCnt = (_curAnaViewIndex / eachSecDivideCount) * eachPageCount;
             //深度起点
             float depthStart = (_curAnaViewIndex % eachSecDivideCount) * mPerPage + _minDepth;
             float strDataTimeHeight = 1;

@@ -128,7 +128,7 @@ namespace FenmeTia.sdtWave
             if (iMax == 0) iMax = ((int)Ctrller.SdtData.CalMaxAperture() / 100) * 100 * 2;
             int iStep = iMax / 10;
 
-            float fMultiple = (float)iWidth / (float)iMax;
+            float fMultiple = (float)iWidth / iMax;
             graph.TranslateTransform(0, 0);
             using (Pen linePen = new Pen(Color.Blue, 1))
             {
@@ -246,7 +246,7 @@ namespace FenmeTia.sdtWave
             int iStep = iMax / 10;
 
             // Fixed 0 to 100 scale with a labelled tick every 10.
-            float fMultiple = (float)iWidth / (float)iMax;
+            float fMultiple = (float)iWidth / iMax;
             graph.TranslateTransform(0, 0);
             using (Pen linePen = new Pen(Color.Red, 1))
             {

@@ -14,7 +14,7 @@ namespace FenmeTia.sdtWave
         int _sectCount;//剖面数量
 
         //上个图形区的右侧是 信息框
-        AnaInfo _infoarea = new AnaInfo() as AnaInfo;
+        AnaInfo _infoarea = new AnaInfo();
 
         //当前剖面序号
         private int CurSect = 2;

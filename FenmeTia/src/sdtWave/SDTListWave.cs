@@ -615,8 +615,6 @@ namespace FenmeTia.sdtWave
             // Scales a sample of MaxPointVal / 2 to half the wave height. Screen y grows downward,
             // so positive samples are drawn below the baseline.
             float decodedVertFactor = Ctrller.UIParam.IListEachWaveHeight / 2 / (SDTConstant.MaxPointVal / 2f);
-            int vtf = 1;
-            decodedVertFactor *= vtf;
 
             float drawSecond = scrollDepth * 0.001f + initStart * 0.001f;
             float selectSec, selStart;

@@ -120,7 +120,7 @@ namespace FenmeTia.sdtWave
             GL.Viewport(0, 0, w, h);
             // If h is zero, for example when the control is minimised, the aspect ratio divides by
             // zero.
-            Glu.Perspective(60, (double)((float)w / (float)h), 0.01, 100);
+            Glu.Perspective(60, (double)((float)w / h), 0.01, 100);
             // The camera is placed on the projection stack. Render resets only modelview, so the
             // zoom held in zIndex lives here.
             Glu.LookAt(0, 0, zIndex, 0, 0, 0, 0, 1, 0);
@@ -425,9 +425,9 @@ namespace FenmeTia.sdtWave
 
                     // The leader starts on the +X end of the ring, runs 1.4 units outward, then
                     // rises 0.5 units. The text is anchored at the upper end.
-                    Vector3 a = new Vector3((float)_ctrlData.data[i].yRange / maxVaule * (2 * XRange), (float)(YRange - 2 * YRange * i / result.Count), 0);
-                    Vector3 b = new Vector3((float)_ctrlData.data[i].yRange / maxVaule * (2 * XRange) + 1.4f, (float)(YRange - 2 * YRange * i / result.Count), 0);
-                    Vector3 c = new Vector3((float)_ctrlData.data[i].yRange / maxVaule * (2 * XRange) + 1.8f, (float)(YRange - 2 * YRange * i / result.Count) + 0.5f, 0);
+                    Vector3 a = new Vector3(_ctrlData.data[i].yRange / maxVaule * (2 * XRange), (float)(YRange - 2 * YRange * i / result.Count), 0);
+                    Vector3 b = new Vector3(_ctrlData.data[i].yRange / maxVaule * (2 * XRange) + 1.4f, (float)(YRange - 2 * YRange * i / result.Count), 0);
+                    Vector3 c = new Vector3(_ctrlData.data[i].yRange / maxVaule * (2 * XRange) + 1.8f, (float)(YRange - 2 * YRange * i / result.Count) + 0.5f, 0);
 
                     GL.Begin(BeginMode.LineStrip);
                     GL.Color4(0, 0, 0, 1f);
@@ -494,12 +494,12 @@ namespace FenmeTia.sdtWave
                tmp[12], tmp[13], tmp[14], tmp[15]);
             GL.GetFloat(GetPName.ModelviewMatrix, tmp);
             Matrix4 modelviewMatrix = new Matrix4(
-                (float)tmp[0], (float)tmp[1], (float)tmp[2], (float)tmp[3],
-               (float)tmp[4], (float)tmp[5], (float)tmp[6], (float)tmp[7],
-               (float)tmp[8], (float)tmp[9], (float)tmp[10], (float)tmp[11],
-               (float)tmp[12], (float)tmp[13], (float)tmp[14], (float)tmp[15]);
+                tmp[0], tmp[1], tmp[2], tmp[3],
+               tmp[4], tmp[5], tmp[6], tmp[7],
+               tmp[8], tmp[9], tmp[10], tmp[11],
+               tmp[12], tmp[13], tmp[14], tmp[15]);
 
-            Vector3 tmpworldPos = new Vector3((float)worldPos.X, (float)worldPos.Y, (float)worldPos.Z);
+            Vector3 tmpworldPos = new Vector3(worldPos.X, worldPos.Y, worldPos.Z);
             // In OpenTK the row-vector convention applies, so modelview * projection applies
             // modelview first. The divide by W then gives coordinates in the -1..1 range.
             var sP = Vector4.Transform(new Vector4(tmpworldPos, 1.0f), modelviewMatrix * projectionMatrix);

@@ -815,10 +815,10 @@ namespace FenmeTia.sdtWave
                 rt.Y = y + h - 30;
                 // Gain is a 1-based index into GainList; only values 1..10 print the depth/gain
                 // line.
-                if ((int)(_eAnaInfo.Gain - 1) >= 0 && (int)(_eAnaInfo.Gain - 1) <= 9)
+                if (_eAnaInfo.Gain - 1 >= 0 && _eAnaInfo.Gain - 1 <= 9)
                 {
                     // High is multiplied by 0.001 for display in metres.
-                    g.DrawString(string.Format("H:{0:f2} m\nG:{1:f0} dB", _eAnaInfo.High * 0.001, ConstantVal.GainList[(int)(_eAnaInfo.Gain - 1)]), fTxtFont, db, rt, sf);
+                    g.DrawString(string.Format("H:{0:f2} m\nG:{1:f0} dB", _eAnaInfo.High * 0.001, ConstantVal.GainList[_eAnaInfo.Gain - 1]), fTxtFont, db, rt, sf);
                 }
             }
             fTxtFont.Dispose();

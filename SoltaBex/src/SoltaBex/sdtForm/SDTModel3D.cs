@@ -177,7 +177,7 @@ namespace SoltaBex.sdtForm
             // inside the far plane at 100.
             // OpenTK 1.1's compatibility Glu leaves the matrix as it is under Mono, so the same
             // perspective and eye are built with OpenTK's matrices.
-            Matrix4 eyeView = Matrix4.LookAt(0, 0, zIndex, 0, 0, 0, 0, 1, 0) * Matrix4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(60), (float)w / (float)h, 0.01f, 100);
+            Matrix4 eyeView = Matrix4.LookAt(0, 0, zIndex, 0, 0, 0, 0, 1, 0) * Matrix4.CreatePerspectiveFieldOfView(MathHelper.DegreesToRadians(60), (float)w / h, 0.01f, 100);
             GL.MultMatrix(ref eyeView);
         }
 
