@@ -20,20 +20,20 @@ namespace FenmeTia.sdtReport
     {
        
 
-        public float _factor1 = 25.4f;
+        public float _mmPerInch = 25.4f;
         //（1Inch = 25.4mm = 72pt）
-        public float _factor2 = 72f;
+        public float _ptPerInch = 72f;
        
-        public float _factor3 = 0.352778f;
-        public float _factor4 = 2.83465f;
+        public float _mmPerPt = 0.352778f;
+        public float _ptPerMm = 2.83465f;
         //Inch = 25.4mm = 72pt = 96*设置的缩放倍数。
         //DPI = (像素/英寸) = 96/inch
         //比例 Inch = 25.4mm = 72pt = 96像素
         //1pt =96/72=1.3333
         //pt&px：1pt=1.333px
 
-        public float _factor5 = 96f;
-        public float _factor6 = 0.2645f;
+        public float _pixelPerInch = 96f;
+        public float _mmPerPixel = 0.2645f;
         //Pixels = (96/2.54) * cm 
         //(96pixels = 1inch 2.54cm )
         //新公式：
@@ -41,9 +41,9 @@ namespace FenmeTia.sdtReport
         //1mm = 3.78 pixels
         //1pixel = 0.264583mm
 
-        public float _factor7 = 1;
+        public float _pixelPerPt = 1;
 
-        public float _factor8 = 0.75f;
+        public float _ptPerPixel = 0.75f;
         //设置像素为pt
         public float _factorBlod = 1.5f;
 
@@ -295,12 +295,12 @@ namespace FenmeTia.sdtReport
 
         private void initFactor(float dpi)
         {
-            _factor5 = dpi;
+            _pixelPerInch = dpi;
             // Millimetres per pixel, points per pixel and the reverse, all derived from the
-            // measured DPI. For example, at 96 dpi _factor8 is 0.75.
-            _factor6 = 25.4f / dpi;
-            _factor7 = dpi / 72f;
-            _factor8 = 72f / dpi;
+            // measured DPI. For example, at 96 dpi _ptPerPixel is 0.75.
+            _mmPerPixel = 25.4f / dpi;
+            _pixelPerPt = dpi / 72f;
+            _ptPerPixel = 72f / dpi;
         }
         //WORD新公式：
         //Inch = 25.4mm = 72pt = 96*设置的缩放倍数。 
@@ -771,9 +771,9 @@ namespace FenmeTia.sdtReport
             double pageItemHeight = Layout.RowHeight;
             for (int i = 0; i < row - 1; i++)
             {
-                // Layout pixels are converted to points with _factor8 = 72/dpi. For example, a 30
+                // Layout pixels are converted to points with _ptPerPixel = 72/dpi. For example, a 30
                 // px row at 96 dpi becomes 22.5 pt.
-                t.Rows[i].Height = pageItemHeight * _factor8;
+                t.Rows[i].Height = pageItemHeight * _ptPerPixel;
                 for (int k2 = 0; k2 < column; k2++)
                 {
                     t.Rows[i].Cells[k2].VerticalAlignment = VerticalAlignment.Center;
@@ -782,7 +782,7 @@ namespace FenmeTia.sdtReport
             double picHeight = pageHeight - (row - 1) * pageItemHeight;
             // The picture row gets the remaining height less 25 px, in points. The same value
             // sizes the image below, so the two must change together.
-            t.Rows[row - 1].Height = (picHeight - 25) * _factor8;
+            t.Rows[row - 1].Height = (picHeight - 25) * _ptPerPixel;
             double cellWidth = pageWidth / column;
             for (int k1 = 0; k1 < column; k1++)
             {
@@ -839,7 +839,7 @@ namespace FenmeTia.sdtReport
             // Its own pixel size is not used.
             Xceed.Document.NET.Image image = document.AddImage(emfFileName);
             int imgWidth = (int)pageWidth; //曲线图宽度
-            int imgHeight = (int)((picHeight - 25) * _factor8);//曲线图高度
+            int imgHeight = (int)((picHeight - 25) * _ptPerPixel);//曲线图高度
 
             // A negative first-line indent pulls the picture left to line up with the cell border.
             picPara.IndentationFirstLine = -2.5f;
@@ -1629,10 +1629,10 @@ namespace FenmeTia.sdtReport
             if (LayoutArgs != null)
             {
                 //页边距
-                document.MarginTop = LayoutArgs.MarginTop * _factor8;//DocX页边距的单位是pt;1英寸(inch)=72pt
-                document.MarginBottom = LayoutArgs.MarginBottom * _factor8;
-                document.MarginLeft = LayoutArgs.MarginLeft * _factor8;
-                document.MarginRight = LayoutArgs.MarginRight * _factor8;
+                document.MarginTop = LayoutArgs.MarginTop * _ptPerPixel;//DocX页边距的单位是pt;1英寸(inch)=72pt
+                document.MarginBottom = LayoutArgs.MarginBottom * _ptPerPixel;
+                document.MarginLeft = LayoutArgs.MarginLeft * _ptPerPixel;
+                document.MarginRight = LayoutArgs.MarginRight * _ptPerPixel;
             }
         }
         private void insertTitle(DocX document, string title)
