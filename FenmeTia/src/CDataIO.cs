@@ -76,7 +76,7 @@ namespace FenmeTia
         /// <param name="sectdt"> 截面数据 </param> 
         /// <param name="pointIdx"> 测点索引 </param> 
         /// <param name="type"> 判断处理方式0不修正 10复杂信号修正 20检波曲线拐点 30平滑处理 </param> 
-        public void juegePoint(CSdtSectData sectdt, int pointIdx, int type = 0)
+        public void judgePoint(CSdtSectData sectdt, int pointIdx, int type = 0)
         {
             try
             {
@@ -130,7 +130,7 @@ namespace FenmeTia
         /// <param name="sectdt"> 截面数据 </param> 
         /// <param name="pointIdx"> 测点索引 </param> 
         /// <param name="judgeLiminalVal"> 判断测点T波的门限值 </param> 
-        public void juegePoint(CSdtSectData sectdt, int pointIdx, float judgeLiminalVal)
+        public void judgePoint(CSdtSectData sectdt, int pointIdx, float judgeLiminalVal)
         {
             // 判断A波T波范围 
             try
@@ -198,7 +198,7 @@ namespace FenmeTia
             sectdt.Points[pointIdx].BackupTimeIndex = sectdt.Points[pointIdx].FirstTimeIndex;
         }
 
-        public void juegePoint(CSdtSectData sectdt, int pointIdx, float judgeLiminalVal, List<float> judgeSection)
+        public void judgePoint(CSdtSectData sectdt, int pointIdx, float judgeLiminalVal, List<float> judgeSection)
         {
             try
             {

@@ -446,7 +446,7 @@ namespace FenmeTia
 				case 0:
 					{
 						var sd = SdtData.SdtFileData.SectData[CurSectNo];
-						SdtData.juegePoint(sd, CurPointIdx, judgeLiminal);
+						SdtData.judgePoint(sd, CurPointIdx, judgeLiminal);
 						SdtData.CalAllStandard(sd);
 					}
 					break;
@@ -476,7 +476,7 @@ namespace FenmeTia
 						{
 							if (tagst == 0 && tagend == 0 || (i >= tagst && i <= tagend))
 							{
-								SdtData.juegePoint(sd, i, judgeLiminal);
+								SdtData.judgePoint(sd, i, judgeLiminal);
 							}
 
 						}
@@ -510,7 +510,7 @@ namespace FenmeTia
 							{
 								if (tagst == 0 && tagend == 0 || (i >= tagst && i <= tagend))
 								{
-									SdtData.juegePoint(itSect, i, judgeLiminal);
+									SdtData.judgePoint(itSect, i, judgeLiminal);
 								}
 
 							}
@@ -523,7 +523,7 @@ namespace FenmeTia
 					{
 						var sd = SdtData.SdtFileData.SectData[CurSectNo];
 						
-						SdtData.juegePoint(sd, CurPointIdx, judgeLiminal, _judgeSection);
+						SdtData.judgePoint(sd, CurPointIdx, judgeLiminal, _judgeSection);
 						SdtData.CalAllStandard(sd);
 						break;
 					}
@@ -552,7 +552,7 @@ namespace FenmeTia
 						{
 							if (tagst == 0 && tagend == 0 || (i >= tagst && i <= tagend))
 							{
-								SdtData.juegePoint(sd, i, judgeLiminal, _judgeSection);
+								SdtData.judgePoint(sd, i, judgeLiminal, _judgeSection);
 							}
 
 						}
@@ -585,7 +585,7 @@ namespace FenmeTia
 							{
 								if (tagst == 0 && tagend == 0 || (i >= tagst && i <= tagend))
 								{
-									SdtData.juegePoint(itSect, i, judgeLiminal, _judgeSection);
+									SdtData.judgePoint(itSect, i, judgeLiminal, _judgeSection);
 								}
 
 							}
@@ -604,7 +604,7 @@ namespace FenmeTia
 				case 30:
 					{
 						var sd = SdtData.SdtFileData.SectData[CurSectNo];
-						SdtData.juegePoint(sd, CurPointIdx, type);
+						SdtData.judgePoint(sd, CurPointIdx, type);
 						SdtData.CalAllStandard(sd);
 					}
 					break;
@@ -616,7 +616,7 @@ namespace FenmeTia
 
 						for (int i = 0; i < sd.Points.Count; i++)
 						{
-							SdtData.juegePoint(sd, i, 10);
+							SdtData.judgePoint(sd, i, 10);
 						}
 						SdtData.CalAllStandard(sd);
 					}
@@ -628,7 +628,7 @@ namespace FenmeTia
 						{
 							for (int i = 0; i < itSect.Points.Count; i++)
 							{
-								SdtData.juegePoint(itSect, i, 10);
+								SdtData.judgePoint(itSect, i, 10);
 							}
 							SdtData.CalAllStandard(itSect);
 						}

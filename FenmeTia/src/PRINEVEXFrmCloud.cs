@@ -14,7 +14,7 @@ namespace FenmeTia
     /// <summary>
     /// Cloud-drive dialog. It checks a device code, lists that device's projects and their
     /// operating-condition files, and downloads or deletes the checked files. Download progress
-    /// arrives through the static ServiceAPI.DownloadFileEven event.
+    /// arrives through the static ServiceAPI.DownloadFileEvent event.
     /// </summary>
     public class PRINEVEXFrmCloud : Form
     {
@@ -36,7 +36,7 @@ namespace FenmeTia
         float percent = 0f;
 
         int _totalSelectFile = 0;
-        int _totalloadSuccecs = 0;
+        int _totalloadSuccess = 0;
         CSdtUIParam _config;
 
         string _devNo ="" ;
@@ -126,13 +126,13 @@ namespace FenmeTia
         {
              // The event is static and keeps a reference to this form. It is removed in
              // FormClosed, so a closed form is not kept alive or called back.
-             ServiceAPI.DownloadFileEven += ServiceAPI_DownloadFileEven;
+             ServiceAPI.DownloadFileEvent += ServiceAPI_DownloadFileEvent;
         }
 
         //关闭时注销event
         private void PRINEVEXFrmCloud_FormClosed(object sender, FormClosedEventArgs e)
         {
-            ServiceAPI.DownloadFileEven -= ServiceAPI_DownloadFileEven;
+            ServiceAPI.DownloadFileEvent -= ServiceAPI_DownloadFileEvent;
         }
 
         private void resetLoadInfo()
@@ -140,14 +140,14 @@ namespace FenmeTia
             _curLoadFileName = "";
             percent = 0f;
             _totalSelectFile = 0;
-            _totalloadSuccecs = 0;
+            _totalloadSuccess = 0;
             _curFileSize = 0;
         }
 
         /// <summary>
         /// Every branch writes to controls directly, so this handler must run on the UI thread.
         /// </summary>
-        private void ServiceAPI_DownloadFileEven(DownloadFileState state, string info)
+        private void ServiceAPI_DownloadFileEvent(DownloadFileState state, string info)
         {
             switch (state)
             {
@@ -181,7 +181,7 @@ namespace FenmeTia
         private void downFileLoading(string info)
         {
             
-            progressBar.Value = _totalloadSuccecs ;
+            progressBar.Value = _totalloadSuccess ;
 
             // Bytes received over file size, as a float. For example, 512 of 2048 gives 25%.
             percent = float.Parse(info) / _curFileSize * 100f;
@@ -191,12 +191,12 @@ namespace FenmeTia
 
         private void downFileEnd(string info)
         {
-            _totalloadSuccecs++;
-            progressBar.Value = _totalloadSuccecs;
-            lblSuccesCount.Text = string.Format("{0}/{1}",_totalloadSuccecs, _totalSelectFile);
+            _totalloadSuccess++;
+            progressBar.Value = _totalloadSuccess;
+            lblSuccesCount.Text = string.Format("{0}/{1}",_totalloadSuccess, _totalSelectFile);
 
             //下载完成
-            if (_totalloadSuccecs == _totalSelectFile)
+            if (_totalloadSuccess == _totalSelectFile)
             {
                 resetLoadInfo();
                 Loading = false;
@@ -739,7 +739,7 @@ namespace FenmeTia
                 // count equals this value.
                 resetLoadInfo();
                 _totalSelectFile = loadItems.Count;
-                lblSuccesCount.Text = string.Format("{0}/{1}", _totalloadSuccecs, _totalSelectFile);
+                lblSuccesCount.Text = string.Format("{0}/{1}", _totalloadSuccess, _totalSelectFile);
                 Loading = true;
                 foreach (ListViewItem itemFile in loadItems)
                 {

@@ -143,10 +143,10 @@ namespace FenmeTia
                     Ctrller= null; 
                 }
             }
-            UpdateToosButtonState();
+            UpdateToolsButtonState();
         }
 
-        private void UpdateToosButtonState()
+        private void UpdateToolsButtonState()
         {
             bool isfileopened = Ctrller?.SdtData != null;
             this.tsbSave.Enabled = isfileopened;
@@ -299,25 +299,25 @@ namespace FenmeTia
 
         private void openRecentFile_Click(object sender, EventArgs e)
         {
-            string rncentFile = "";
+            string recentFile = "";
             ToolStripMenuItem clickedItem = (ToolStripMenuItem)sender;
-            rncentFile = clickedItem.Text;
+            recentFile = clickedItem.Text;
             foreach (string filePath in _openFileList)
             {
-                if (filePath.Equals(rncentFile))
+                if (filePath.Equals(recentFile))
                 {
-                    statusBarInfo.Text = string.Format("当前工程位置：{0}", rncentFile);
+                    statusBarInfo.Text = string.Format("当前工程位置：{0}", recentFile);
 
-                    bool isSdt = System.IO.Path.GetExtension(rncentFile).ToLower().Equals(".sdt");
-                    bool isSds = Path.GetExtension(rncentFile).ToLower().Equals(".sds");
+                    bool isSdt = System.IO.Path.GetExtension(recentFile).ToLower().Equals(".sdt");
+                    bool isSds = Path.GetExtension(recentFile).ToLower().Equals(".sds");
 
                     cbxFileTypeSDT.Checked = isSdt;
                     cbxFileTypeSDS.Checked = isSds;
 
-                    LoadFile(rncentFile);
+                    LoadFile(recentFile);
                     for (int i = 0; i < lvPileList.Items.Count; i++)
                     {
-                        if ((string)lvPileList.Items[i].Tag == rncentFile)
+                        if ((string)lvPileList.Items[i].Tag == recentFile)
                         {
                             lvPileList.Items[i].BackColor = Color.FromName("MenuHighlight");
                             lvPileList.Items[i].EnsureVisible();
@@ -1276,16 +1276,16 @@ namespace FenmeTia
             try
             {
                 string sPath = Application.StartupPath;
-                string sSurverVerListFile = sPath + "\\" + "ver_analyse.json";
+                string sServerVerListFile = sPath + "\\" + "ver_analyse.json";
 
-                ServiceAPI.DownloadFile(CSDTGlobal.Setting("VersionFileUrl", @"http://tms.vendor.example/tms_jc/public/sdt/analysis/ver_analyse.json"), sSurverVerListFile, null, null);//获得服务器上的版本号文件。
-                if (!File.Exists(sSurverVerListFile))
+                ServiceAPI.DownloadFile(CSDTGlobal.Setting("VersionFileUrl", @"http://tms.vendor.example/tms_jc/public/sdt/analysis/ver_analyse.json"), sServerVerListFile, null, null);//获得服务器上的版本号文件。
+                if (!File.Exists(sServerVerListFile))
                 {
                     MessageBox.Show("检查更新失败, 请确认网络是否正常!");//检查更新失败!
                     return ;
                 }
                 string serTimeStr;
-                using (StreamReader sr = new StreamReader(sSurverVerListFile))
+                using (StreamReader sr = new StreamReader(sServerVerListFile))
                 {
                     JsonTextReader reader = new JsonTextReader(sr);
                     Newtonsoft.Json.Linq.JObject jsonSever = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JToken.ReadFrom(reader);
@@ -1323,9 +1323,9 @@ namespace FenmeTia
                 else
                 {
                     //删除已经下载的文件
-                    if (File.Exists(sSurverVerListFile))
+                    if (File.Exists(sServerVerListFile))
                     {
-                        File.Delete(sSurverVerListFile);
+                        File.Delete(sServerVerListFile);
                     }
                     MessageBox.Show("当前为最新版本！");
                 }

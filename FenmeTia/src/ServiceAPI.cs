@@ -56,7 +56,7 @@ namespace FenmeTia
         /// 下载状态：START附文件字节数，DOWNLOADING附已收到的字节数，END附保存路径，ERROR附原因。
         /// 在发起下载的线程(界面线程)上触发
         /// </summary>
-        public static event DownloadFileHandler DownloadFileEven;
+        public static event DownloadFileHandler DownloadFileEvent;
 
         /// <summary>
         /// 异步下载，状态经DownloadFileEven通知
@@ -67,9 +67,9 @@ namespace FenmeTia
             new Thread(() => Download(url, savePath, (state, info) =>
             {
                 if (context != null)
-                    context.Post(_ => DownloadFileEven?.Invoke(state, info), null);
+                    context.Post(_ => DownloadFileEvent?.Invoke(state, info), null);
                 else
-                    DownloadFileEven?.Invoke(state, info);
+                    DownloadFileEvent?.Invoke(state, info);
             }))
             { IsBackground = true }.Start();
         }

@@ -332,9 +332,9 @@ namespace FenmeTia.Algorithm
                         indexScreen = j;
                 }
                 int domStart = Math.Max(0, Math.Min(indexScreen, var.Count) - windows / 2);
-                float eneryFromDomStartPoint = var.GetRange(domStart, windows / 2).Sum() / (windows / 2);
+                float energyFromDomStartPoint = var.GetRange(domStart, windows / 2).Sum() / (windows / 2);
                 float VarMaxOfDomPoint = var.GetRange(domStart, windows / 2).Max();
-                if (eneryFromDomStartPoint < VarThreshold * 0.9 && VarThreshold > VarMaxOfDomPoint)
+                if (energyFromDomStartPoint < VarThreshold * 0.9 && VarThreshold > VarMaxOfDomPoint)
                 {
                     VarThreshold *= 0.9f;
                 }
@@ -599,7 +599,7 @@ namespace FenmeTia.Algorithm
         }
 
         //变异系数
-        public static float CoefficentOfVariation(List<float> arrData, int precision)
+        public static float CoefficientOfVariation(List<float> arrData, int precision)
         {
             float result = StDev(arrData);
             float mean = arrData.Average();
@@ -927,13 +927,13 @@ namespace FenmeTia.Algorithm
         /// 小波逆变换，主要处理一层数据，将其中的cA和cD重构
         /// </summary>
         /// <param name="lowNode">用来重构的低频部分</param>
-        /// <param name="hgihNode">用来重构的高频部分</param>
+        /// <param name="highNode">用来重构的高频部分</param>
         /// <param name="filter">滤波器</param>
         /// <returns></returns>
-        private static DataNode IDWT(DataNode lowNode, DataNode hgihNode, Filter filter)
+        private static DataNode IDWT(DataNode lowNode, DataNode highNode, Filter filter)
         {
             float[] recData = new float[1];//重构的数据
-            IDWT(lowNode.Data, hgihNode.Data, hgihNode.Data.Length, filter, out recData);
+            IDWT(lowNode.Data, highNode.Data, highNode.Data.Length, filter, out recData);
             DataNode dataNode = new DataNode(recData);
             return dataNode;
         }
@@ -1151,7 +1151,7 @@ namespace FenmeTia.Algorithm
         /// <param name="endPoint">终点</param>
         /// <param name="segmentNum">点数</param> 
         /// <returns></returns>
-        public static Vector3[] GetBeizerList(Vector3 startPoint, Vector3 controlPoint1, Vector3 controlPoint2, Vector3 endPoint, int segmentNum)
+        public static Vector3[] GetBezierList(Vector3 startPoint, Vector3 controlPoint1, Vector3 controlPoint2, Vector3 endPoint, int segmentNum)
         {
             Vector3[] path = new Vector3[segmentNum + 1];
             path[0] = startPoint;

@@ -26,14 +26,14 @@ namespace FenmeTia.sdtCommun
             _timer.Tick += (s, e) => { _angle = (_angle + 30) % 360; Invalidate(); };
         }
 
-        public void ShowLoadingCirule()
+        public void ShowLoadingCircular()
         {
             _timer.Start();
             Show();
             Refresh();
         }
 
-        public void CloseLoadingCirule()
+        public void CloseLoadingCircular()
         {
             _timer.Stop();
             Hide();

@@ -65,7 +65,7 @@ namespace FenmeTia.sdtReport
         private int _curDataTableIndex = 0;
         private int _curDataTableCount = 0;
         private int _everPageTableColumn = 40;
-        private int _curSectItmeCnt = 5;
+        private int _curSectItemCnt = 5;
         private float _curTabItemHeight = 0;
 
         private int _curWaveListIndex = 0;

@@ -192,7 +192,7 @@ namespace FenmeTia.sdtWave
 
 
             // 绘制贝塞尔曲线
-            var maxVaule = _ctrlData.calMaxRadius()*2f;
+            var maxValue = _ctrlData.calMaxRadius()*2f;
 
 
             //数据缓存队列
@@ -213,47 +213,47 @@ namespace FenmeTia.sdtWave
                 // A radius is scaled by twice the box half-size over twice the largest radius. So
                 // the largest radius reaches exactly ZRange (or XRange), and smaller ones shrink
                 // in proportion.
-                input.startPoint.Z = -_ctrlData.data[n].xRange / maxVaule * (2 * ZRange);
+                input.startPoint.Z = -_ctrlData.data[n].xRange / maxValue * (2 * ZRange);
 
                 // The four segments go -Z, then +X, then +Z, then -X, and back to -Z. Each end
                 // point is the next segment's start point, so the outline closes. xRange and
                 // x1Range set the -Z and +Z extents, and yRange and y1Range set the +X and -X
                 // extents.
-                input.controlPoint1.X = _ctrlData.data[n].yRange / maxVaule * (2 * XRange) * SDTConstant.C;
+                input.controlPoint1.X = _ctrlData.data[n].yRange / maxValue * (2 * XRange) * SDTConstant.C;
                 input.controlPoint1.Y = YRange - 2 * YRange * n / Pcount;
-                input.controlPoint1.Z = -_ctrlData.data[n].xRange / maxVaule * (2 * ZRange);
+                input.controlPoint1.Z = -_ctrlData.data[n].xRange / maxValue * (2 * ZRange);
 
-                input.controlPoint2.X = _ctrlData.data[n].yRange / maxVaule * (2 * XRange);
+                input.controlPoint2.X = _ctrlData.data[n].yRange / maxValue * (2 * XRange);
                 input.controlPoint2.Y = YRange - 2 * YRange * n / Pcount;
-                input.controlPoint2.Z = -_ctrlData.data[n].xRange / maxVaule * (2 * ZRange) * SDTConstant.C;
+                input.controlPoint2.Z = -_ctrlData.data[n].xRange / maxValue * (2 * ZRange) * SDTConstant.C;
 
-                input.endPoint.X = _ctrlData.data[n].yRange / maxVaule * (2 * XRange);
+                input.endPoint.X = _ctrlData.data[n].yRange / maxValue * (2 * XRange);
                 input.endPoint.Y = YRange - 2 * YRange * n / Pcount;
                 input.endPoint.Z = 0;
 
-                Vector3[] datas1 = CSDTAlgorithm.GetBeizerList(input.startPoint, input.controlPoint1, input.controlPoint2, input.endPoint, Ccount);
+                Vector3[] datas1 = CSDTAlgorithm.GetBezierList(input.startPoint, input.controlPoint1, input.controlPoint2, input.endPoint, Ccount);
 
 
                 //贝塞尔曲线2
                 BeziersInputDate input2 = new BeziersInputDate();
 
-                input2.startPoint.X = _ctrlData.data[n].yRange / maxVaule * (2 * XRange);
+                input2.startPoint.X = _ctrlData.data[n].yRange / maxValue * (2 * XRange);
                 input2.startPoint.Y = YRange - 2 * YRange * n / Pcount;
                 input2.startPoint.Z = 0;
 
-                input2.controlPoint1.X = _ctrlData.data[n].yRange / maxVaule * (2 * XRange);
+                input2.controlPoint1.X = _ctrlData.data[n].yRange / maxValue * (2 * XRange);
                 input2.controlPoint1.Y = YRange - 2 * YRange * n / Pcount;
-                input2.controlPoint1.Z = _ctrlData.data[n].x1Range / maxVaule * (2 * ZRange) * SDTConstant.C;
+                input2.controlPoint1.Z = _ctrlData.data[n].x1Range / maxValue * (2 * ZRange) * SDTConstant.C;
 
-                input2.controlPoint2.X = _ctrlData.data[n].yRange / maxVaule * (2 * XRange) * SDTConstant.C;
+                input2.controlPoint2.X = _ctrlData.data[n].yRange / maxValue * (2 * XRange) * SDTConstant.C;
                 input2.controlPoint2.Y = YRange - 2 * YRange * n / Pcount;
-                input2.controlPoint2.Z = _ctrlData.data[n].x1Range / maxVaule * (2 * ZRange);
+                input2.controlPoint2.Z = _ctrlData.data[n].x1Range / maxValue * (2 * ZRange);
 
                 input2.endPoint.X = 0;
                 input2.endPoint.Y = YRange - 2 * YRange * n / Pcount;
-                input2.endPoint.Z = _ctrlData.data[n].x1Range / maxVaule * (2 * ZRange);
+                input2.endPoint.Z = _ctrlData.data[n].x1Range / maxValue * (2 * ZRange);
 
-                Vector3[] datas2 = CSDTAlgorithm.GetBeizerList(input2.startPoint, input2.controlPoint1, input2.controlPoint2, input2.endPoint, Ccount);
+                Vector3[] datas2 = CSDTAlgorithm.GetBezierList(input2.startPoint, input2.controlPoint1, input2.controlPoint2, input2.endPoint, Ccount);
 
 
 
@@ -262,43 +262,43 @@ namespace FenmeTia.sdtWave
                 BeziersInputDate input3 = new BeziersInputDate();
                 input3.startPoint.X = 0;
                 input3.startPoint.Y = YRange - 2 * YRange * n / Pcount;
-                input3.startPoint.Z = _ctrlData.data[n].x1Range / maxVaule * (2 * ZRange);
+                input3.startPoint.Z = _ctrlData.data[n].x1Range / maxValue * (2 * ZRange);
 
-                input3.controlPoint1.X = -_ctrlData.data[n].y1Range / maxVaule * (2 * XRange) * SDTConstant.C;
+                input3.controlPoint1.X = -_ctrlData.data[n].y1Range / maxValue * (2 * XRange) * SDTConstant.C;
                 input3.controlPoint1.Y = YRange - 2 * YRange * n / Pcount;
-                input3.controlPoint1.Z = _ctrlData.data[n].x1Range / maxVaule * (2 * ZRange);
+                input3.controlPoint1.Z = _ctrlData.data[n].x1Range / maxValue * (2 * ZRange);
 
-                input3.controlPoint2.X = -_ctrlData.data[n].y1Range / maxVaule * (2 * XRange);
+                input3.controlPoint2.X = -_ctrlData.data[n].y1Range / maxValue * (2 * XRange);
                 input3.controlPoint2.Y = YRange - 2 * YRange * n / Pcount;
-                input3.controlPoint2.Z = _ctrlData.data[n].x1Range / maxVaule * (2 * ZRange) * SDTConstant.C;
+                input3.controlPoint2.Z = _ctrlData.data[n].x1Range / maxValue * (2 * ZRange) * SDTConstant.C;
 
-                input3.endPoint.X = -_ctrlData.data[n].y1Range / maxVaule * (2 * XRange);
+                input3.endPoint.X = -_ctrlData.data[n].y1Range / maxValue * (2 * XRange);
                 input3.endPoint.Y = YRange - 2 * YRange * n / Pcount;
                 input3.endPoint.Z = 0;
 
-                Vector3[] datas3 = CSDTAlgorithm.GetBeizerList(input3.startPoint, input3.controlPoint1, input3.controlPoint2, input3.endPoint, Ccount);
+                Vector3[] datas3 = CSDTAlgorithm.GetBezierList(input3.startPoint, input3.controlPoint1, input3.controlPoint2, input3.endPoint, Ccount);
 
 
                 //贝塞尔曲线4
 
                 BeziersInputDate input4 = new BeziersInputDate();
-                input4.startPoint.X = -_ctrlData.data[n].y1Range / maxVaule * (2 * XRange);
+                input4.startPoint.X = -_ctrlData.data[n].y1Range / maxValue * (2 * XRange);
                 input4.startPoint.Y = YRange - 2 * YRange * n / Pcount;
                 input4.startPoint.Z = 0;
 
-                input4.controlPoint1.X = -_ctrlData.data[n].y1Range / maxVaule * (2 * XRange);
+                input4.controlPoint1.X = -_ctrlData.data[n].y1Range / maxValue * (2 * XRange);
                 input4.controlPoint1.Y = YRange - 2 * YRange * n / Pcount;
-                input4.controlPoint1.Z = -_ctrlData.data[n].xRange / maxVaule * (2 * ZRange) * SDTConstant.C;
+                input4.controlPoint1.Z = -_ctrlData.data[n].xRange / maxValue * (2 * ZRange) * SDTConstant.C;
 
-                input4.controlPoint2.X = -_ctrlData.data[n].y1Range / maxVaule * (2 * XRange) * SDTConstant.C;
+                input4.controlPoint2.X = -_ctrlData.data[n].y1Range / maxValue * (2 * XRange) * SDTConstant.C;
                 input4.controlPoint2.Y = YRange - 2 * YRange * n / Pcount;
-                input4.controlPoint2.Z = -_ctrlData.data[n].xRange / maxVaule * (2 * ZRange);
+                input4.controlPoint2.Z = -_ctrlData.data[n].xRange / maxValue * (2 * ZRange);
 
                 input4.endPoint.X = 0;
                 input4.endPoint.Y = YRange - 2 * YRange * n / Pcount;
-                input4.endPoint.Z = -_ctrlData.data[n].xRange / maxVaule * (2 * ZRange);
+                input4.endPoint.Z = -_ctrlData.data[n].xRange / maxValue * (2 * ZRange);
 
-                Vector3[] datas4 = CSDTAlgorithm.GetBeizerList(input4.startPoint, input4.controlPoint1, input4.controlPoint2, input4.endPoint, Ccount);
+                Vector3[] datas4 = CSDTAlgorithm.GetBezierList(input4.startPoint, input4.controlPoint1, input4.controlPoint2, input4.endPoint, Ccount);
 
                 // Each ring holds four segments of Ccount + 1 points: 4 * 40 = 160 vertices when
                 // Ccount is 39. It is indexed the same way at every depth, so vertex i of one ring
@@ -425,9 +425,9 @@ namespace FenmeTia.sdtWave
 
                     // The leader starts on the +X end of the ring, runs 1.4 units outward, then
                     // rises 0.5 units. The text is anchored at the upper end.
-                    Vector3 a = new Vector3(_ctrlData.data[i].yRange / maxVaule * (2 * XRange), (float)(YRange - 2 * YRange * i / result.Count), 0);
-                    Vector3 b = new Vector3(_ctrlData.data[i].yRange / maxVaule * (2 * XRange) + 1.4f, (float)(YRange - 2 * YRange * i / result.Count), 0);
-                    Vector3 c = new Vector3(_ctrlData.data[i].yRange / maxVaule * (2 * XRange) + 1.8f, (float)(YRange - 2 * YRange * i / result.Count) + 0.5f, 0);
+                    Vector3 a = new Vector3(_ctrlData.data[i].yRange / maxValue * (2 * XRange), (float)(YRange - 2 * YRange * i / result.Count), 0);
+                    Vector3 b = new Vector3(_ctrlData.data[i].yRange / maxValue * (2 * XRange) + 1.4f, (float)(YRange - 2 * YRange * i / result.Count), 0);
+                    Vector3 c = new Vector3(_ctrlData.data[i].yRange / maxValue * (2 * XRange) + 1.8f, (float)(YRange - 2 * YRange * i / result.Count) + 0.5f, 0);
 
                     GL.Begin(BeginMode.LineStrip);
                     GL.Color4(0, 0, 0, 1f);
@@ -438,7 +438,7 @@ namespace FenmeTia.sdtWave
                     GL.End();
                     // This must run while the modelview matrix still holds the rotation and
                     // translation of this frame. Otherwise the label would not follow the model.
-                    var result2 = CoordinateTransfor(c);
+                    var result2 = CoordinateTransform(c);
                     var t2 = (string.Format("{0}m", _ctrlData.data[i].depth));
                     DrawText(t2, result2.X, result2.Y);
                     break;
@@ -459,10 +459,10 @@ namespace FenmeTia.sdtWave
 
 
 
-            var result3 = CoordinateTransfor(left);
-            var result4 = CoordinateTransfor(front);
-            var result5 = CoordinateTransfor(right);
-            var result6 = CoordinateTransfor(back);
+            var result3 = CoordinateTransform(left);
+            var result4 = CoordinateTransform(front);
+            var result5 = CoordinateTransform(right);
+            var result6 = CoordinateTransform(back);
 
             // The 10-pixel drop here and the +20 in DrawText are screen-space nudges applied after
             // projection.
@@ -480,7 +480,7 @@ namespace FenmeTia.sdtWave
         /// </summary>
         /// <param name="worldPos"></param>
         /// <returns></returns>
-        private Vector2 CoordinateTransfor(Vector3 worldPos)
+        private Vector2 CoordinateTransform(Vector3 worldPos)
         {
             // Get current matrices
             float[] tmp = new float[16];

@@ -49,7 +49,7 @@ namespace FenmeTia.sdtWave
     {
       // The indicator stays up until SDTMultiImageMapView_DrawGreyResult has counted one report per
       // map.
-      LoadingCircular.Instance.ShowLoadingCirule();
+      LoadingCircular.Instance.ShowLoadingCircular();
 
       _controller = (CSDTController) ctrl;
 
@@ -116,7 +116,7 @@ namespace FenmeTia.sdtWave
       RegisterEvent();
       // With no maps no report comes, so the indicator is closed here.
       if ( _sectCount == 0 )
-        LoadingCircular.Instance.CloseLoadingCirule();
+        LoadingCircular.Instance.CloseLoadingCircular();
 
       //重新计算SDTImageMap的宽度及位置
       for ( var j = 0; j < _sectCount; j ++ ) {
@@ -210,7 +210,7 @@ namespace FenmeTia.sdtWave
         {
           _loadFinishedNum = 0;
           _isLoadFinished = true;
-          LoadingCircular.Instance.CloseLoadingCirule();
+          LoadingCircular.Instance.CloseLoadingCircular();
         }
       }
     }

@@ -19,7 +19,7 @@ namespace Chart3D
         /// <summary>
         /// 生成贝塞尔曲线离散点
         /// </summary>
-        public static Vector3[] GetBeizerList(Vector3 startPoint, Vector3 controlPoint1, Vector3 controlPoint2, Vector3 endPoint, int segmentNum)
+        public static Vector3[] GetBezierList(Vector3 startPoint, Vector3 controlPoint1, Vector3 controlPoint2, Vector3 endPoint, int segmentNum)
         {
             Vector3[] beizerPtList = new Vector3[segmentNum + 1];
             beizerPtList[0] = startPoint;
@@ -127,14 +127,14 @@ namespace Chart3D
         public int testType;
         public ModelData(string filename)
         {
-            readModelDate(filename);
+            readModelData(filename);
         }
         /// <summary>
         /// Reading stops at end of file or at the first empty line, and rows after it are ignored.
         /// Each row needs at least six comma-separated fields or indexing throws. Numbers parse
         /// with the current culture.
         /// </summary>
-        public void readModelDate(string filename)
+        public void readModelData(string filename)
         {
             using (StreamReader streamReader = new StreamReader(filename))
             {

@@ -148,7 +148,7 @@ namespace SoltaBex.sdtForm
 
             SetupViewport();
             // Pixel-space orthographic matrix with a bottom-left origin, matching the pixel
-            // coordinates from CoordinateTransfor that are passed to DrawText.
+            // coordinates from CoordinateTransform that are passed to DrawText.
             _projectionMatrix = Matrix4.CreateOrthographicOffCenter(0, Width, 0, Height, -1, 1);
             Invalidate();
         }
@@ -281,7 +281,7 @@ namespace SoltaBex.sdtForm
                         vertexList.Add(v2);
                         //绘制文本
                         Vector3 v3 = new Vector3(v2.X - 0.2f, v2.Y + _offsetYDis-0.1f, 0);
-                        var pd1 = CoordinateTransfor(v3);
+                        var pd1 = CoordinateTransform(v3);
                         // lineCount is in millimetres, so 900 prints as "0.9m".
                         string txt = String.Format("{0}m", lineCount * 0.001);
                         DrawText(txt, pd1.X, pd1.Y);
@@ -368,7 +368,7 @@ namespace SoltaBex.sdtForm
                     GL.Vertex3(poin3);
                     GL.End();
                     //绘制深度文本
-                    Vector2 txPoint = CoordinateTransfor(poin3);
+                    Vector2 txPoint = CoordinateTransform(poin3);
                     string txt = string.Format("{0:F3}m", _ctrlData.data[i].depth);
                     DrawText(txt, txPoint.X, txPoint.Y);
 
@@ -381,10 +381,10 @@ namespace SoltaBex.sdtForm
             Vector3 point2 = new Vector3(0, -YRange, (1.5f) * ZRange);
             Vector3 point3 = new Vector3(1.5f * XRange, -YRange, 0);
             Vector3 point4 = new Vector3(-1.5f * XRange, -YRange, 0);
-            Vector2 pp1 = CoordinateTransfor(point1);
-            Vector2 pp2 = CoordinateTransfor(point3);
-            Vector2 pp3 = CoordinateTransfor(point2);
-            Vector2 pp4 = CoordinateTransfor(point4);
+            Vector2 pp1 = CoordinateTransform(point1);
+            Vector2 pp2 = CoordinateTransform(point3);
+            Vector2 pp3 = CoordinateTransform(point2);
+            Vector2 pp4 = CoordinateTransform(point4);
             DrawText("X", pp1.X, pp1.Y - 10);
             DrawText("X'", pp3.X, pp3.Y - 10);
             DrawText("Y", pp2.X, pp2.Y - 10);
@@ -408,7 +408,7 @@ namespace SoltaBex.sdtForm
             float realH = YRange - realY;
             int length = _ctrlData.data.Count;
             List<Vector3[]> beizerVertexList = new List<Vector3[]>();
-            // The copy below assumes GetBeizerList returns perCircle + 1 = 40 points per quarter,
+            // The copy below assumes GetBezierList returns perCircle + 1 = 40 points per quarter,
             // 160 per ring.
             int perCircle = 39; //每个圆4段，画40个点
 
@@ -430,7 +430,7 @@ namespace SoltaBex.sdtForm
                 linData.endPoint.X = _ctrlData.data[j].yRange / maxRadius * (2 * XRange);
                 linData.endPoint.Y = (realH - ((2 * YRange - realY) * j) / (length - 1));
                 linData.endPoint.Z = 0;
-                Vector3[] array1 = Algorithm.GetBeizerList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle); //1 2
+                Vector3[] array1 = Algorithm.GetBezierList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle); //1 2
 
 
                 //下圆2-3段  自左向右
@@ -447,7 +447,7 @@ namespace SoltaBex.sdtForm
                 linData.endPoint.X = 0;
                 linData.endPoint.Y = (realH - ((2 * YRange - realY) * j) / (length - 1));
                 linData.endPoint.Z = _ctrlData.data[j].x1Range / maxRadius * (2 * ZRange);
-                Vector3[] array3 = Algorithm.GetBeizerList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle); //3 4
+                Vector3[] array3 = Algorithm.GetBezierList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle); //3 4
 
 
                 //下圆3-4段  自右向左
@@ -464,7 +464,7 @@ namespace SoltaBex.sdtForm
                 linData.endPoint.X = -_ctrlData.data[j].y1Range / maxRadius * (2 * XRange);
                 linData.endPoint.Y = (realH - ((2 * YRange - realY) * j) / (length - 1));
                 linData.endPoint.Z = 0;
-                Vector3[] array5 = Algorithm.GetBeizerList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle);
+                Vector3[] array5 = Algorithm.GetBezierList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle);
 
 
                 //下圆5-6段  自左向右
@@ -481,7 +481,7 @@ namespace SoltaBex.sdtForm
                 linData.endPoint.X = 0;
                 linData.endPoint.Y = (realH - ((2 * YRange - realY) * j) / (length - 1));
                 linData.endPoint.Z = -_ctrlData.data[j].xRange / maxRadius * (2 * ZRange);
-                Vector3[] array7 = Algorithm.GetBeizerList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle);
+                Vector3[] array7 = Algorithm.GetBezierList(linData.startPoint, linData.controlPoint1, linData.controlPoint2, linData.endPoint, perCircle);
 
                 // Quarters are joined in the order -Z, +X, +Z, -X. The last point equals the
                 // first, so the ring closes without wrapping, and each seam holds a repeated
@@ -703,7 +703,7 @@ namespace SoltaBex.sdtForm
         /// uses Width and Height, so the result lines up only while the viewport covers the whole
         /// control.
         /// </summary>
-        private Vector2 CoordinateTransfor(Vector3 worldPos)
+        private Vector2 CoordinateTransform(Vector3 worldPos)
         {
             //gluProject函数由模型视图矩阵、投影矩阵及视口三者组成的列主矩阵M与坐标向量（obj_x,obj_y,obj_z,1）的乘积后再由Viewport变换所得：
             //M(obj_x,obj_y,obj_z,1)-->(win_x, win_y, win_z, 1)
