@@ -499,10 +499,9 @@ namespace FenmeTia.sdtWave
                tmp[8], tmp[9], tmp[10], tmp[11],
                tmp[12], tmp[13], tmp[14], tmp[15]);
 
-            Vector3 tmpworldPos = new Vector3(worldPos.X, worldPos.Y, worldPos.Z);
             // In OpenTK the row-vector convention applies, so modelview * projection applies
             // modelview first. The divide by W then gives coordinates in the -1..1 range.
-            var sP = Vector4.Transform(new Vector4(tmpworldPos, 1.0f), modelviewMatrix * projectionMatrix);
+            var sP = Vector4.Transform(new Vector4(worldPos, 1.0f), modelviewMatrix * projectionMatrix);
             var screenPos = new Vector3(sP.X / sP.W, sP.Y / sP.W, sP.Z / sP.W);
             // This maps -1..1 to 0..Width and 0..Height, with Y measured from the bottom. That
             // matches the orthographic projection DrawText builds with its bottom at 0.

@@ -715,8 +715,7 @@ namespace SoltaBex.sdtForm
             GL.GetFloat(GetPName.ProjectionMatrix, projection);
             Matrix4 projectionm = new Matrix4(projection[0], projection[1], projection[2], projection[3], projection[4], projection[5], projection[6], projection[7], projection[8], projection[9], projection[10], projection[11], projection[12], projection[13], projection[14], projection[15]);
 
-            Vector3 windowPos = new Vector3(worldPos.X, worldPos.Y, worldPos.Z);
-            Vector4 vp = Vector4.Transform(new Vector4(windowPos, 1.0f), modelm * projectionm);
+            Vector4 vp = Vector4.Transform(new Vector4(worldPos, 1.0f), modelm * projectionm);
             Vector3 p = new Vector3(vp.X / vp.W, vp.Y / vp.W, vp.Z / vp.W);
             Vector2 pp = new Vector2(((p.X + 1) * 0.5f) * (Width), ((p.Y + 1) * 0.5f) * (Height));
             return pp;
